@@ -1,0 +1,43 @@
+using NLog;
+using Outlook = Microsoft.Office.Interop.Outlook;
+
+namespace Cyteren.OutlookAddIn
+{
+  public class Bootstrapper
+  {
+    public Settings Settings { get; set; }
+    public FolderManager FolderManager { get; set; }
+
+    private readonly Outlook._Application _outlookApp;
+    private readonly Logger _logger = LogManager.GetCurrentClassLogger();
+
+    public Bootstrapper(Outlook._Application outlookApp)
+    {
+      _outlookApp = outlookApp;
+    }
+
+    public Bootstrapper Initialize()
+    {
+      try
+      {
+        _logger.Trace("Bootstrapper:Initialize");
+
+        // Defaults are filled only on the first run, so later changes to the search lists are
+        // preserved.
+        if (Settings.IsFirstRun)
+        {
+          _logger.Trace("First run");
+          Settings.IsFirstRun = false;
+          Settings.SearchFolders = FolderManager.GetDefaultContactFolders();
+          Settings.SearchAddressLists = FolderManager.GetDefaultAddressLists();
+          Settings.SearchFields = ContactController.GetDefaultPhoneNumberFields();
+        }
+      }
+      catch (System.Exception)
+      {
+      }
+
+      return this;
+    }
+  }
+}

@@ -1,0 +1,14 @@
+namespace Cyteren.OutlookAddIn
+{
+    /// <summary>
+    /// MoreDataAvailable is a paging marker rather than a call outcome.
+    /// </summary>
+    public enum OutlookCallHistoryEntryState
+    {
+        InboundOk,
+        InboundMissed,
+        OutboundOk,
+        OutboundMissed,
+        MoreDataAvailable
+    }
+}
