@@ -77,7 +77,9 @@ namespace UccAPI
         [EnumMember]
         IsFromCRM,
         [EnumMember]
-        IsFromUnknownSource
+        IsFromUnknownSource,
+        [EnumMember]
+        ExchangeCalendar
     }
 
     #endregion

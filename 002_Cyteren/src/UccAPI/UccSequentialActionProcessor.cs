@@ -106,6 +106,14 @@ namespace UccAPI
             processActionsTask?.Wait();
         }
 
+        /// <summary>
+        /// Queues an ordinary action that is dropped when it is still waiting at shutdown.
+        /// </summary>
+        protected void EnqueueSequentialAction(Action action, string info)
+        {
+            EnqueueSequentialAction(action, info, false);
+        }
+
         protected void EnqueueSequentialAction(Action action, string info, bool isEssential)
         {
             if(action == null)

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using NLog;
 using Outlook = Microsoft.Office.Interop.Outlook;
 
@@ -28,7 +30,8 @@ namespace Cyteren.OutlookAddIn
         {
           _logger.Trace("First run");
           Settings.IsFirstRun = false;
-          Settings.SearchFolders = FolderManager.GetDefaultContactFolders();
+          // The folder tree is stored as its contact folders, as the settings dialog stores them.
+          Settings.SearchFolders = ContactFolders(FolderManager.GetDefaultContactFolders());
           Settings.SearchAddressLists = FolderManager.GetDefaultAddressLists();
           Settings.SearchFields = ContactController.GetDefaultPhoneNumberFields();
         }
@@ -38,6 +41,11 @@ namespace Cyteren.OutlookAddIn
       }
 
       return this;
+    }
+
+    private static List<OutlookFolder> ContactFolders(IEnumerable<OutlookFolder> folders)
+    {
+      return folders.SelectMany(f => f.HasSubFolders ? new[] { f }.Concat(ContactFolders(f.SubFolders)) : new[] { f }).Where(f => f.IsContactFolder).ToList();
     }
   }
 }

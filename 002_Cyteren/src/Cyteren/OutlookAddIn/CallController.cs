@@ -97,6 +97,13 @@ namespace Cyteren.OutlookAddIn
             m_watcher = new UccClientWatcher(true);
             m_watcher.UccClientRunningStateChanged += OnUccClientRunningStateChanged;
 
+            m_calendarFolder = (Folder)AddInModule.CurrentInstance.OutlookApp.Session.GetDefaultFolder(OlDefaultFolders.olFolderCalendar);
+            var calendarItems = m_calendarFolder.Items;
+            calendarItems.ItemAdd += Items_ItemAddOrChange;
+            calendarItems.ItemChange += Items_ItemAddOrChange;
+            calendarItems.ItemRemove += Items_ItemRemove;
+            m_subscribedItemCollections.Add(calendarItems);
+
             Connect();
 
             m_keepAliveTimer.Interval = 10000;
@@ -885,6 +892,22 @@ namespace Cyteren.OutlookAddIn
             // Close(false) from the finalizer must not touch other managed objects, which may
             // already be finalized.
             Close(false);
+        }
+
+        private void Close(bool disposing)
+        {
+            if (!disposing)
+                return;
+
+            foreach (var items in m_subscribedItemCollections)
+            {
+                items.ItemAdd -= Items_ItemAddOrChange;
+                items.ItemChange -= Items_ItemAddOrChange;
+                items.ItemRemove -= Items_ItemRemove;
+            }
+
+            m_subscribedItemCollections.Clear();
+            m_calendarFolder = null;
         }
 
         public void Dispose()

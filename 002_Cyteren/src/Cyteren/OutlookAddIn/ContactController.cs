@@ -28,6 +28,34 @@ namespace Cyteren.OutlookAddIn
       {
       }
 
+      private Outlook.Explorer m_explorer;
+
+      /// <summary>
+      /// Starts or stops handling the active explorer's SelectionChange; false while there is no explorer yet.
+      /// </summary>
+      public bool Observe(bool observe)
+      {
+         if (observe == m_observing)
+         {
+            return true;
+         }
+         if (observe)
+         {
+            m_explorer = AddInModule.CurrentInstance.OutlookApp?.ActiveExplorer();
+            if (m_explorer == null)
+            {
+               return false;
+            }
+            m_explorer.SelectionChange += ContactController_SelectionChange;
+         }
+         else
+         {
+            m_explorer.SelectionChange -= ContactController_SelectionChange;
+         }
+         m_observing = observe;
+         return true;
+      }
+
       void ContactController_SelectionChange()
       {
          // Stays null when the folder is not a contact folder or mapping fails, so subscribers get

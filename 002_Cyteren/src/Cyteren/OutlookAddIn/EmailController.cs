@@ -49,6 +49,34 @@ namespace Cyteren.OutlookAddIn
          }
       }
 
+      private Explorer m_explorer;
+
+      /// <summary>
+      /// Starts or stops handling the active explorer's SelectionChange; false while there is no explorer yet.
+      /// </summary>
+      public bool Observe(bool observe)
+      {
+         if (observe == m_observing)
+         {
+            return true;
+         }
+         if (observe)
+         {
+            m_explorer = AddInModule.CurrentInstance.OutlookApp?.ActiveExplorer();
+            if (m_explorer == null)
+            {
+               return false;
+            }
+            m_explorer.SelectionChange += EmailController_SelectionChange;
+         }
+         else
+         {
+            m_explorer.SelectionChange -= EmailController_SelectionChange;
+         }
+         m_observing = observe;
+         return true;
+      }
+
       void EmailController_SelectionChange()
       {
          Email notify = null;

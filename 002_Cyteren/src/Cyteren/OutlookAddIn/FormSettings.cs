@@ -23,8 +23,11 @@ namespace Cyteren.OutlookAddIn {
             InitializeComponent();
 
             treeViewFolders.CheckBoxes = true;
-            treeViewFolders.DrawMode = TreeViewDrawMode.OwnerDrawAll;
-            treeViewFolders.DrawNode += treeViewFolders_DrawNode;
+            // Mono draws owner drawn nodes without check boxes and expand buttons, and it has no call to hide a check box
+            if(Environment.OSVersion.Platform == PlatformID.Win32NT) {
+                treeViewFolders.DrawMode = TreeViewDrawMode.OwnerDrawAll;
+                treeViewFolders.DrawNode += treeViewFolders_DrawNode;
+            }
 
             //the maximum value can not be higher than 75 because of dynamic parameters in the dataaccess class => performance reasons
             m_settings.MaxCallLogEntries = Math.Min(m_settings.MaxCallLogEntries, 75);
@@ -95,7 +98,8 @@ namespace Cyteren.OutlookAddIn {
             try {
                 var task = Task.Factory.StartNew(() => {
                     try {
-                        Invoke((Action)(() => {
+                        // BeginInvoke: Mono's InvokeRequired can still be false right after Load, and Invoke would then run here
+                        BeginInvoke((Action)(() => {
                             AddAddressLists(availableAddressLists);
                         }));
                     } catch(Exception exception) {
@@ -139,7 +143,8 @@ namespace Cyteren.OutlookAddIn {
             try {
                 var task = Task.Factory.StartNew(() => {
                     try {
-                        Invoke((Action)(() => {
+                        // BeginInvoke: Mono's InvokeRequired can still be false right after Load, and Invoke would then run here
+                        BeginInvoke((Action)(() => {
                             AddFolders(folders, nodes);
                         }));
                     } catch(Exception exception) {

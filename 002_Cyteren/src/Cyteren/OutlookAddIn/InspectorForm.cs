@@ -107,7 +107,7 @@ namespace Cyteren.OutlookAddIn
                 {
                     Logger.Trace("Extract phone numbers from contact");
                     elementHost1.Child = new ContactInspectorControl();
-                    var contact = contactItem.MapToContact(AddInModule.CurrentInstance.Settings.SearchFields, string.Empty, string.Empty);
+                    var contact = contactItem.MapToContact(AddInModule.CurrentInstance.Settings.SearchFields, string.Empty, string.Empty, false, false);
                     viewModel.Caption = contact.FullName;
                     viewModel.Name = contactItem.FullName;
                     viewModel.Numbers = new ObservableCollection<InspectorPhoneNumberViewModel>(contact.Numbers

@@ -34,11 +34,11 @@ namespace Cyteren.OutlookAddIn
 
             if (cdr.Inbound)
             {
-                State = cdr.CallResult != UccCdrCallResult.Connected ? OutlookCallHistoryEntryState.MissedIncomingCall : OutlookCallHistoryEntryState.IncomingCall;
+                State = cdr.CallResult != UccCdrCallResult.Connected ? OutlookCallHistoryEntryState.InboundMissed : OutlookCallHistoryEntryState.InboundOk;
             }
             else
             {
-                State = cdr.Duration.TotalSeconds == 0.0 ? OutlookCallHistoryEntryState.NotConnectedOutgoingCall : OutlookCallHistoryEntryState.OutgoingCall;
+                State = cdr.Duration.TotalSeconds == 0.0 ? OutlookCallHistoryEntryState.OutboundMissed : OutlookCallHistoryEntryState.OutboundOk;
             }
         }
 

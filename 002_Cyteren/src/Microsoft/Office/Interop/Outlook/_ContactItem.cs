@@ -10,7 +10,6 @@ namespace Microsoft.Office.Interop.Outlook
 /// </summary>
 [global::System.Runtime.InteropServices.ComImportAttribute()]
 [global::System.Runtime.InteropServices.GuidAttribute("00063021-0000-0000-C000-000000000046")]
-[global::System.Runtime.InteropServices.TypeIdentifierAttribute()]
 public interface _ContactItem {
     /// <summary>
     ///   <para>Returns an Attachments collection that represents all the attachments for the specified Outlook item.</para>

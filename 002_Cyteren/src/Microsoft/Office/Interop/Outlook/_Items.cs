@@ -12,7 +12,6 @@ namespace Microsoft.Office.Interop.Outlook
 /// </summary>
 [global::System.Runtime.InteropServices.ComImportAttribute()]
 [global::System.Runtime.InteropServices.GuidAttribute("00063041-0000-0000-C000-000000000046")]
-[global::System.Runtime.InteropServices.TypeIdentifierAttribute()]
 public interface _Items : System.Collections.IEnumerable {
     /// <summary>
     /// The count holds at the moment of the read. A later Restrict returns a new collection with

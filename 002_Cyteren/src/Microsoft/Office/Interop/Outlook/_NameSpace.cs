@@ -10,7 +10,6 @@ namespace Microsoft.Office.Interop.Outlook
 /// </summary>
 [global::System.Runtime.InteropServices.ComImportAttribute()]
 [global::System.Runtime.InteropServices.GuidAttribute("00063002-0000-0000-C000-000000000046")]
-[global::System.Runtime.InteropServices.TypeIdentifierAttribute()]
 public interface _NameSpace {
     /// <summary>
     ///   <para>Returns the Folders collection that represents all the folders of the namespace.</para>

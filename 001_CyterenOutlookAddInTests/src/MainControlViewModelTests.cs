@@ -1,0 +1,317 @@
+using System;
+using System.Collections.ObjectModel;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using System.Windows.Threading;
+using Cyteren.OutlookAddIn.ViewModels;
+using Cyteren.OutlookAddIn.ViewModels.Inspector;
+using Microsoft.Office.Interop.Outlook;
+using NUnit.Framework;
+using OutlookHost;
+
+namespace Cyteren.OutlookAddIn.Tests
+{
+    /// <summary>
+    /// The panel's jobs through MainControlViewModel, created as MainControl creates it, on the add-in started by the
+    /// host example with the UC client stand-in. Its dispatcher runs on a thread of its own; the view model's
+    /// collections are read there.
+    /// </summary>
+    [TestFixture]
+    public class MainControlViewModelTests
+    {
+        private string m_dir;
+        private AddInHost m_host;
+        private Dispatcher m_dispatcher;
+        private MainControlViewModel m_viewModel;
+
+        private Settings Settings => m_host.AddIn.Settings;
+
+        [OneTimeSetUp]
+        public void StartAddIn()
+        {
+            m_dir = Path.Combine(Path.GetTempPath(), "panel-tests-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(m_dir);
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", m_dir);
+            m_host = AddInHost.Start(Path.Combine(TestContext.CurrentContext.TestDirectory, "sample-data.xml"));
+            WaitFor(() => AddInModule.m_callController.IsConnected() && AddInModule.m_phoneNumberCache.IsInitialized);
+
+            var ready = new ManualResetEventSlim();
+            new Thread(() =>
+            {
+                m_dispatcher = Dispatcher.CurrentDispatcher;
+                ready.Set();
+                Dispatcher.Run();
+            }) { IsBackground = true }.Start();
+            ready.Wait();
+
+            m_viewModel = new MainControlViewModel(AddInModule.m_phoneNumberCache, AddInModule.m_callController, new ContactController(),
+                new EmailController(), m_dispatcher);
+            m_host.AddIn.MainControlViewModel = m_viewModel;
+            m_viewModel.InitCallbacks();
+            Assert.IsTrue(m_viewModel.ListenForExplorerSelectionChangeEventsIfConfigured());
+        }
+
+        [OneTimeTearDown]
+        public void StopAddIn()
+        {
+            m_viewModel.Cleanup();
+            AddInModule.m_callController.Dispose();
+            m_host.Dispose();
+            Directory.Delete(m_dir, true);
+        }
+
+        [Test]
+        public void SearchBox_ChosenContactIsCalled_ShowsAsActiveCallUntilEnded()
+        {
+            m_viewModel.SearchText = "meier";
+            WaitFor(() => m_viewModel.AutoCompleteItems.Any(i => i.NumberName == "MobileTelephoneNumber"));
+
+            m_viewModel.PlaceCallCommand.Execute(OnUi(() => m_viewModel.AutoCompleteItems.First(i => i.NumberName == "MobileTelephoneNumber")));
+
+            var call = WaitForCall("+49 (171) 2345678");
+            StringAssert.Contains("to +49 (171) 2345678", Uc("calls"));
+            Assert.AreEqual("Bernd Meier", call.FullName);
+            call.EndCallCommand.Execute(null);
+            WaitFor(() => !m_viewModel.ActiveCalls.Contains(call));
+        }
+
+        [Test]
+        public void IncomingCall_ShowsTheCachedNameAndRunsItsTimerWhenConnected_GoesWhenHungUp()
+        {
+            Uc("incoming 07219876543");
+            var call = WaitForCall("07219876543");
+            Assert.AreEqual("Bernd Meier", call.FullName);
+            Assert.AreEqual("Meier GmbH", call.CompanyName);
+            Assert.IsTrue(call.OpenContactCommand.CanExecute(null));
+
+            Uc("connect " + call.CallId);
+            WaitFor(() => call.Time.TotalSeconds >= 1);
+
+            Uc("hangup " + call.CallId);
+            WaitFor(() => !m_viewModel.ActiveCalls.Contains(call));
+        }
+
+        [Test]
+        public void CallProtocol_EndsWithMoreEntry_ClickingItAsksForMore()
+        {
+            for (var i = 0; i < 4; i++)
+            {
+                HangUp(WaitForCall(Incoming("0721987600" + i)));
+            }
+            Settings.MaxCallLogEntries = 2;
+
+            Uc("settings change");
+
+            WaitFor(() => m_viewModel.CallLogEntries.Count == 3 && m_viewModel.CallLogEntries[2].IsMoreDataAvailable);
+            Assert.AreEqual(OutlookAddInStrings.CallListMoreItemsButton, OnUi(() => m_viewModel.CallLogEntries[2].DisplayText));
+            m_viewModel.CallLogEntryClicked(OnUi(() => m_viewModel.CallLogEntries[2]));
+            WaitFor(() => m_viewModel.CallLogEntries.Count(e => !e.IsMoreDataAvailable) == 4);
+        }
+
+        [Test]
+        public void CallProtocol_NewEntryOnTop_DeletedEntryGoes_ClickedEntryIsCalled()
+        {
+            var call = WaitForCall(Incoming("07219876210"));
+            HangUp(call);
+            WaitFor(() => m_viewModel.CallLogEntries.FirstOrDefault()?.CalledNumber == "07219876210");
+            var entry = OnUi(() => m_viewModel.CallLogEntries[0]);
+            Assert.AreEqual("Clara Weber", call.FullName);
+
+            m_viewModel.CallLogEntryClicked(entry);
+            HangUp(WaitForCall("07219876210", c => !c.IsIncoming));
+
+            Uc("cdr delete " + call.CallId);
+            WaitFor(() => !m_viewModel.CallLogEntries.Contains(entry));
+        }
+
+        [Test]
+        public void SelectingContactsAndMail_FillsThePanelsNumbers_WhichCall()
+        {
+            Assert.AreEqual(2, m_host.Select("Contacts", "Bernd Meier"));
+            WaitFor(() => m_viewModel.SelectedContacts.Count == 1);
+            var contact = OnUi(() => m_viewModel.SelectedContacts[0]);
+            Assert.AreEqual("Bernd Meier", contact.FullName);
+            // Faxes are left out in the preview.
+            CollectionAssert.AreEquivalent(new[] { "+49 (721) 9876-543", "+49 (171) 2345678" }, contact.Numbers.Select(n => n.Number));
+            contact.Numbers.First(n => n.NumberName == "BusinessTelephoneNumber").CallCommand.Execute(null);
+            HangUp(WaitForCall("+49 (721) 9876-543"));
+
+            m_host.Select("Inbox", "Call back");
+            WaitFor(() => m_viewModel.MailNumbers.Count == 2 && m_viewModel.SelectedContacts.Count == 0);
+            var number = OnUi(() => m_viewModel.MailNumbers.First());
+            number.CallCommand.Execute(null);
+            HangUp(WaitForCall(number.Number));
+        }
+
+        [Test]
+        public void ExplorerSelection_IsObservedOnlyAsTheSettingsSay()
+        {
+            try
+            {
+                Settings.ParseContactsForPhoneNumbersInPreview = false;
+                Assert.IsTrue(m_viewModel.ListenForExplorerSelectionChangeEventsIfConfigured());
+                Assert.AreEqual(1, m_host.Select("Inbox", "Rückruf"));
+
+                Settings.ParseEMailsForPhoneNumbersInPreview = false;
+                Assert.IsTrue(m_viewModel.ListenForExplorerSelectionChangeEventsIfConfigured());
+                Assert.AreEqual(0, m_host.Select("Contacts", "Bernd Meier"));
+            }
+            finally
+            {
+                Settings.ParseContactsForPhoneNumbersInPreview = Settings.ParseEMailsForPhoneNumbersInPreview = true;
+                m_viewModel.ListenForExplorerSelectionChangeEventsIfConfigured();
+            }
+        }
+
+        [Test]
+        public void Search_SortsContactsAndFunctionKeys_WithTheResultMessages()
+        {
+            Uc("key add Meier Hotline 2345");
+
+            Assert.AreEqual(OutlookAddInStrings.MessageAutoCompleteResultCount.Replace("{0}", "3"), Search("Meier"));
+            CollectionAssert.AreEqual(new[] { "+49 (171) 2345678", "+49 (721) 9876-543", "2345" },
+                OnUi(() => m_viewModel.AutoCompleteItems.Select(i => i.Number).ToList()));
+            Assert.AreEqual("Bernd Meier, Meier GmbH", OnUi(() => m_viewModel.AutoCompleteItems[0].DisplayName));
+
+            Assert.AreEqual(OutlookAddInStrings.MessageAutoCompleteOneResult, Search("hotline"));
+            Assert.AreEqual(OutlookAddInStrings.MessageAutoCompleteNoResult, Search("nobody"));
+            Assert.AreEqual(OutlookAddInStrings.AutocompleteDefaultMessage, Search(""));
+
+            // A number nobody has is called as entered with Enter.
+            Assert.AreEqual(OutlookAddInStrings.MessageAutoCompletePlaceCall, Search("0721 555"));
+            m_viewModel.PlaceCallCommand.Execute(null);
+            HangUp(WaitForCall("0721 555"));
+        }
+
+        [Test]
+        public void SettingsButton_AppliesTheDialogsObservingAndCallProtocolSize()
+        {
+            HangUp(WaitForCall(Incoming("07219876011")));
+            HangUp(WaitForCall(Incoming("07219876012")));
+            var timer = new System.Windows.Forms.Timer { Interval = 500 };
+            timer.Tick += (sender, args) =>
+            {
+                var form = System.Windows.Forms.Application.OpenForms.OfType<FormSettings>().Single();
+                timer.Stop();
+                ((CheckBox)form.Controls.Find("checkBoxParseEMailsInPreview", true)[0]).Checked = false;
+                form.Controls.Find("textBoxCountOfCallerListEntries", true)[0].Text = "1";
+                ((Button)form.Controls.Find("buttonOk", true)[0]).PerformClick();
+            };
+            timer.Start();
+            try
+            {
+                m_viewModel.SettingsCommand.Execute(null);
+
+                Assert.AreEqual(1, m_host.Select("Contacts", "Bernd Meier"));
+                WaitFor(() => m_viewModel.CallLogEntries.Count == 2 && m_viewModel.CallLogEntries[1].IsMoreDataAvailable);
+            }
+            finally
+            {
+                Settings.ParseEMailsForPhoneNumbersInPreview = true;
+                Settings.MaxCallLogEntries = 20;
+                m_viewModel.ListenForExplorerSelectionChangeEventsIfConfigured();
+            }
+        }
+
+        [Test]
+        public void SyncButton_SynchronizesTheCacheAndShowsItsStatus()
+        {
+            OnUi(() => m_viewModel.SyncStatusText = null);
+
+            m_viewModel.SyncCommand.Execute(null);
+
+            Assert.AreEqual(OutlookAddInStrings.CaptionSyncButtonCancel, m_viewModel.SyncButtonCaption);
+            WaitFor(() => m_viewModel.SyncStatusText == OutlookAddInStrings.MessageSyncStatusDone);
+            Assert.AreEqual(OutlookAddInStrings.CaptionSyncButtonStart, m_viewModel.SyncButtonCaption);
+            StringAssert.Contains("Global Address List", m_viewModel.SyncStatusTooltip);
+        }
+
+        /// <summary>The inspector view models as InspectorForm fills them (the form itself needs WPF).</summary>
+        [Test]
+        public void InspectorViewModels_HoldTheMailsAndTheContactsNumbers()
+        {
+            var mail = new InspectorViewModel { Caption = OutlookAddInStrings.LabelMailParserDetectedPhoneNumbers };
+            mail.Numbers = new ObservableCollection<InspectorPhoneNumberViewModel>(Email.FromMailItem((MailItem)m_host.FindItem(m_host.FindFolder("Inbox"), "Rückruf"))
+                .GetPhoneNumbersFromBody().Select(n => new InspectorPhoneNumberViewModel { Number = n, ParentViewModel = mail }));
+            Assert.AreEqual(OutlookAddInStrings.LabelMailParserDetectedPhoneNumbers.Replace("{0}", "2"), mail.Caption);
+
+            var contactItem = (ContactItem)m_host.FindItem(m_host.FindFolder("Customers"), "John Smith");
+            var contact = contactItem.MapToContact(Settings.SearchFields, string.Empty, string.Empty, false, false);
+            var viewModel = new InspectorViewModel { Caption = contact.FullName, Name = contactItem.FullName };
+            viewModel.Numbers = new ObservableCollection<InspectorPhoneNumberViewModel>(contact.Numbers.Select(n => new InspectorPhoneNumberViewModel { Number = n.NumberValue, NumberName = n.NumberType }));
+            Assert.AreEqual("John Smith", viewModel.Caption);
+            CollectionAssert.AreEqual(new[] { "+44 20 7946 0958", "+1 (212) 555-0147" }, viewModel.Numbers.Select(n => n.Number));
+            viewModel.Numbers[1].CallCommand.Execute(null);
+            HangUp(WaitForCall("+1 (212) 555-0147"));
+        }
+
+        private string Search(string text)
+        {
+            m_viewModel.SearchText = text;
+            WaitFor(() => m_viewModel.AutoCompleteMessage != OutlookAddInStrings.AutocompleteWaitMessage);
+            return OnUi(() => m_viewModel.AutoCompleteMessage);
+        }
+
+        private string Incoming(string number)
+        {
+            Uc("incoming " + number);
+            return number;
+        }
+
+        private CallViewModel WaitForCall(string number, Func<CallViewModel, bool> condition = null)
+        {
+            CallViewModel call = null;
+            WaitFor(() => (call = m_viewModel.ActiveCalls.FirstOrDefault(c => c.Number == number && (condition == null || condition(c)))) != null);
+            return call;
+        }
+
+        private void HangUp(CallViewModel call)
+        {
+            Uc("hangup " + call.CallId);
+            WaitFor(() => !m_viewModel.ActiveCalls.Contains(call));
+        }
+
+        private string Uc(string command)
+        {
+            var output = new StringWriter();
+            Assert.IsTrue(m_host.UcClient.HandleCommand(command, output), command);
+            return output.ToString();
+        }
+
+        private T OnUi<T>(Func<T> read)
+        {
+            var result = default(T);
+            System.Exception error = null;
+            var done = new ManualResetEventSlim();
+            m_dispatcher.BeginInvoke(DispatcherPriority.Normal, new System.Action(() =>
+            {
+                try
+                {
+                    result = read();
+                }
+                catch (System.Exception ex)
+                {
+                    error = ex;
+                }
+                done.Set();
+            }));
+            Assert.IsTrue(done.Wait(5000), "dispatcher does not answer");
+            return error == null ? result : throw error;
+        }
+
+        private void WaitFor(Func<bool> condition)
+        {
+            for (var i = 0; i < 100; i++)
+            {
+                if (m_dispatcher == null ? condition() : OnUi(condition))
+                {
+                    return;
+                }
+                Thread.Sleep(50);
+            }
+            Assert.Fail("condition not met in 5 s");
+        }
+    }
+}

@@ -1,0 +1,83 @@
+// Stand-in for Outlook loading the add-in: loads the data file into the Outlook stand-in, starts the UC client
+// stand-in, creates AddInModule and connects it as Outlook does (HostApplication set, AddinInitialize raised), and
+// passes opened inspectors and closed explorers on to the add-in's forms manager. Tests start the add-in with it too.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.InteropServices;
+using AddinExpress.MSO;
+using AddinExpress.OL;
+using Cyteren.OutlookAddIn;
+using Microsoft.Office.Interop.Outlook;
+using UccWrapper;
+
+namespace OutlookHost
+{
+    public class AddInHost : IDisposable
+    {
+        private AddInHost(OlApplication application, UcClientStandIn ucClient, AddInModule addIn)
+        {
+            Application = application;
+            UcClient = ucClient;
+            AddIn = addIn;
+        }
+
+        public OlApplication Application { get; }
+        public UcClientStandIn UcClient { get; }
+        public AddInModule AddIn { get; }
+        public OlNameSpace Session => (OlNameSpace)Application.Session;
+        public OlExplorer Explorer => (OlExplorer)Application.ActiveExplorer();
+
+        /// <summary>Loads the data file, starts the UC client (unless told not to) and connects a new AddInModule.</summary>
+        public static AddInHost Start(string dataFile, bool startUcClient = true)
+        {
+            var application = OutlookData.Load(dataFile);
+            var ucClient = new UcClientStandIn();
+            if (startUcClient)
+                ucClient.Start();
+            var addIn = new AddInModule();
+            application.NewInspector += inspector => AddInModule.FormsManager.OpenInspector(inspector,
+                inspector.CurrentItem is MailItem ? ADXOlInspectorItemTypes.ADXOlInspectorMail
+                : inspector.CurrentItem is ContactItem ? ADXOlInspectorItemTypes.ADXOlInspectorContact : ADXOlInspectorItemTypes.None);
+            application.ExplorerClose += explorer => AddInModule.FormsManager.CloseExplorer(explorer);
+            addIn.ConnectToHost(application);
+            return new AddInHost(application, ucClient, addIn);
+        }
+
+        /// <summary>The ribbon control captioned with the add-in's Show Panel text.</summary>
+        public ADXRibbonControl ShowPanelButton =>
+            AddIn.GetContainer().Components.OfType<ADXRibbonControl>().FirstOrDefault(c => c.Caption == OutlookAddInStrings.RibbonMenuShowPanel);
+
+        public void ShowPanel()
+        {
+            (ShowPanelButton ?? throw new InvalidOperationException("No ribbon control captioned " + OutlookAddInStrings.RibbonMenuShowPanel)).RaiseClick();
+        }
+
+        /// <summary>A folder by its path ("store/Inbox") or the end of it ("Inbox").</summary>
+        public OlFolder FindFolder(string path) =>
+            Session.AllFolders.FirstOrDefault(f => f.Path == path || f.Path.EndsWith("/" + path)) ?? throw new COMException("No folder " + path);
+
+        /// <summary>An item of the folder by its 1-based index or its title (a contact's name, a mail's subject).</summary>
+        public object FindItem(OlFolder folder, string nameOrIndex) =>
+            int.TryParse(nameOrIndex, out var index) ? folder.Items[index]
+            : folder.ItemList.OfType<IOlItem>().FirstOrDefault(i => i.Title == nameOrIndex) ?? throw new COMException("No item " + nameOrIndex + " in " + folder.Path);
+
+        /// <summary>Shows the folder in the active explorer and selects the items; returns how many handlers SelectionChange reached.</summary>
+        public int Select(string folderPath, params string[] items)
+        {
+            var folder = FindFolder(folderPath);
+            return Explorer.Select(folder, items.Select(i => FindItem(folder, i)).ToList());
+        }
+
+        /// <summary>Opens an item of the active explorer's folder in an inspector.</summary>
+        public OlInspector Open(string item) => Application.Open(FindItem((OlFolder)Explorer.CurrentFolder, item));
+
+        public void CloseExplorer() => Application.Close(Explorer ?? throw new InvalidOperationException("No explorer is open"));
+
+        public void Dispose()
+        {
+            AddIn.DisconnectFromHost();
+            UcClient.Stop();
+        }
+    }
+}

@@ -1,0 +1,93 @@
+// Stand-in for Outlook itself: the host example. It starts the add-in the way Outlook does (AddInHost) and then reads
+// commands for Outlook's part from stdin; other lines go to the UC client stand-in.
+using System;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Cyteren.OutlookAddIn;
+
+namespace OutlookHost
+{
+    internal static class Program
+    {
+        private const string Help = @"Outlook commands:
+  folders                          list the folders and their items
+  show panel                       click the ribbon's Show Panel button
+  select <folder> [<item> ...]     show the folder in the explorer and select items (by index or name)
+  open <item>                      open an item of the explorer's folder in an inspector
+  close explorer                   close the explorer window
+  quit
+Other lines go to the UC client stand-in. Quote names with spaces: select Inbox ""Call back"".";
+
+        [STAThread]
+        private static int Main(string[] args)
+        {
+            if (args.Length != 1)
+            {
+                Console.Error.WriteLine("usage: mono OutlookHost.exe <data.xml>");
+                return 2;
+            }
+            using (var host = AddInHost.Start(args[0]))
+            {
+                Console.WriteLine($"Outlook {host.Application.Version}: add-in connected, settings at {Path.Combine(Constants.AppDataPath, "settings.xml")}. Type help.");
+                string line;
+                while ((line = Console.ReadLine()) != null)
+                {
+                    var words = Regex.Matches(line, "\"([^\"]*)\"|(\\S+)").Cast<Match>().Select(m => m.Groups[1].Success ? m.Groups[1].Value : m.Value).ToArray();
+                    if (words.Length == 0)
+                        continue;
+                    try
+                    {
+                        switch (string.Join(" ", words.Take(2)).ToLowerInvariant())
+                        {
+                            case "quit":
+                                return 0;
+                            case "help":
+                                Console.WriteLine(Help);
+                                break;
+                            case "folders":
+                                foreach (var folder in host.Session.AllFolders)
+                                {
+                                    Console.WriteLine($"Outlook: {folder.Path} ({folder.DefaultItemType}{(folder.IsSharePointFolder ? ", SharePoint" : "")})");
+                                    int index = 0;
+                                    foreach (IOlItem item in folder.Items)
+                                        Console.WriteLine($"Outlook:   {++index}: {item.Title}");
+                                }
+                                break;
+                            case "show panel":
+                                Console.WriteLine($"Outlook: clicking '{host.ShowPanelButton?.Caption}'");
+                                host.ShowPanel();
+                                Console.WriteLine("Outlook: panel shown");
+                                break;
+                            case "close explorer":
+                                host.CloseExplorer();
+                                Console.WriteLine($"Outlook: explorer closed, {host.Application.Explorers.Count} open");
+                                break;
+                            default:
+                                if (words[0] == "select" && words.Length > 1)
+                                {
+                                    int handlers = host.Select(words[1], words.Skip(2).ToArray());
+                                    Console.WriteLine($"Outlook: {host.Explorer.Selection.Count} item(s) selected in {words[1]}; SelectionChange reached {handlers} handler(s)");
+                                }
+                                else if (words[0] == "open" && words.Length == 2)
+                                {
+                                    var inspector = host.Open(words[1]);
+                                    Console.WriteLine($"Outlook: opened '{((IOlItem)inspector.CurrentItem).Title}' in an inspector");
+                                }
+                                else if (!host.UcClient.HandleCommand(line, Console.Out))
+                                {
+                                    Console.WriteLine("Unknown command; type help");
+                                }
+                                break;
+                        }
+                    }
+                    catch (Exception ex)
+                    {
+                        Console.WriteLine($"Outlook: {words[0]} failed: {ex.GetType().Name}: {ex.Message}");
+                    }
+                }
+            }
+            return 0;
+        }
+    }
+}
