@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.InteropServices;
+using System.Threading;
 using AddinExpress.MSO;
 using AddinExpress.OL;
 using Cyteren.OutlookAddIn;
@@ -76,6 +77,8 @@ namespace OutlookHost
 
         public void Dispose()
         {
+            // The add-in's contact cache loads in the background and writes its cache file when done: let it finish.
+            SpinWait.SpinUntil(() => AddInModule.m_phoneNumberCache?.IsInitializing != true, 10000);
             AddIn.DisconnectFromHost();
             UcClient.Stop();
         }
