@@ -56,25 +56,7 @@ namespace Cyteren.OutlookAddIn
       /// </summary>
       public bool Observe(bool observe)
       {
-         if (observe == m_observing)
-         {
-            return true;
-         }
-         if (observe)
-         {
-            m_explorer = AddInModule.CurrentInstance.OutlookApp?.ActiveExplorer();
-            if (m_explorer == null)
-            {
-               return false;
-            }
-            m_explorer.SelectionChange += EmailController_SelectionChange;
-         }
-         else
-         {
-            m_explorer.SelectionChange -= EmailController_SelectionChange;
-         }
-         m_observing = observe;
-         return true;
+         return ExplorerSelection.Observe(observe, ref m_observing, ref m_explorer, EmailController_SelectionChange);
       }
 
       void EmailController_SelectionChange()
