@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
-using System.Windows.Threading;
 using Cyteren.OutlookAddIn.ViewModels;
 using Cyteren.OutlookAddIn.ViewModels.Inspector;
 using Microsoft.Office.Interop.Outlook;
@@ -15,15 +14,13 @@ namespace Cyteren.OutlookAddIn.Tests
 {
     /// <summary>
     /// The panel's jobs through MainControlViewModel, created as MainControl creates it, on the add-in started by the
-    /// host example with the UC client stand-in. Its dispatcher runs on a thread of its own; the view model's
-    /// collections are read there.
+    /// host example with the UC client stand-in. The view model's collections are read on its dispatcher's thread.
     /// </summary>
     [TestFixture]
     public class MainControlViewModelTests
     {
         private string m_dir;
         private AddInHost m_host;
-        private Dispatcher m_dispatcher;
         private MainControlViewModel m_viewModel;
 
         private Settings Settings => m_host.AddIn.Settings;
@@ -37,26 +34,13 @@ namespace Cyteren.OutlookAddIn.Tests
             m_host = AddInHost.Start(Path.Combine(TestContext.CurrentContext.TestDirectory, "sample-data.xml"));
             WaitFor(() => AddInModule.m_callController.IsConnected() && AddInModule.m_phoneNumberCache.IsInitialized);
 
-            var ready = new ManualResetEventSlim();
-            new Thread(() =>
-            {
-                m_dispatcher = Dispatcher.CurrentDispatcher;
-                ready.Set();
-                Dispatcher.Run();
-            }) { IsBackground = true }.Start();
-            ready.Wait();
-
-            m_viewModel = new MainControlViewModel(AddInModule.m_phoneNumberCache, AddInModule.m_callController, new ContactController(),
-                new EmailController(), m_dispatcher);
-            m_host.AddIn.MainControlViewModel = m_viewModel;
-            m_viewModel.InitCallbacks();
+            m_viewModel = m_host.Panel;
             Assert.IsTrue(m_viewModel.ListenForExplorerSelectionChangeEventsIfConfigured());
         }
 
         [OneTimeTearDown]
         public void StopAddIn()
         {
-            m_viewModel.Cleanup();
             AddInModule.m_callController.Dispose();
             m_host.Dispose();
             Directory.Delete(m_dir, true);
@@ -280,32 +264,13 @@ namespace Cyteren.OutlookAddIn.Tests
             return output.ToString();
         }
 
-        private T OnUi<T>(Func<T> read)
-        {
-            var result = default(T);
-            System.Exception error = null;
-            var done = new ManualResetEventSlim();
-            m_dispatcher.BeginInvoke(DispatcherPriority.Normal, new System.Action(() =>
-            {
-                try
-                {
-                    result = read();
-                }
-                catch (System.Exception ex)
-                {
-                    error = ex;
-                }
-                done.Set();
-            }));
-            Assert.IsTrue(done.Wait(5000), "dispatcher does not answer");
-            return error == null ? result : throw error;
-        }
+        private T OnUi<T>(Func<T> read) => m_host.OnPanel(read);
 
         private void WaitFor(Func<bool> condition)
         {
             for (var i = 0; i < 100; i++)
             {
-                if (m_dispatcher == null ? condition() : OnUi(condition))
+                if (m_viewModel == null ? condition() : OnUi(condition))
                 {
                     return;
                 }

@@ -6,9 +6,11 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Threading;
+using System.Windows.Threading;
 using AddinExpress.MSO;
 using AddinExpress.OL;
 using Cyteren.OutlookAddIn;
+using Cyteren.OutlookAddIn.ViewModels;
 using Microsoft.Office.Interop.Outlook;
 using UccWrapper;
 
@@ -73,10 +75,60 @@ namespace OutlookHost
         /// <summary>Opens an item of the active explorer's folder in an inspector.</summary>
         public OlInspector Open(string item) => Application.Open(FindItem((OlFolder)Explorer.CurrentFolder, item));
 
+        private MainControlViewModel m_panel;
+        private Dispatcher m_panelDispatcher;
+
+        /// <summary>
+        /// The panel's view model, created and loaded the way MainControl does it (its WPF view cannot be created under
+        /// Mono), with its dispatcher on a thread of its own.
+        /// </summary>
+        public MainControlViewModel Panel => m_panel ?? (m_panel = CreatePanel());
+
+        private MainControlViewModel CreatePanel()
+        {
+            var ready = new ManualResetEventSlim();
+            new Thread(() =>
+            {
+                m_panelDispatcher = Dispatcher.CurrentDispatcher;
+                ready.Set();
+                Dispatcher.Run();
+            }) { IsBackground = true }.Start();
+            ready.Wait();
+            var panel = new MainControlViewModel(AddInModule.m_phoneNumberCache, AddInModule.m_callController, new ContactController(), new EmailController(), m_panelDispatcher);
+            AddIn.MainControlViewModel = panel;
+            panel.InitCallbacks();
+            panel.ListenForExplorerSelectionChangeEventsIfConfigured();
+            return panel;
+        }
+
+        /// <summary>Reads the panel's state on its dispatcher's thread, where the panel changes it.</summary>
+        public T OnPanel<T>(Func<T> read)
+        {
+            var result = default(T);
+            System.Exception error = null;
+            var done = new ManualResetEventSlim();
+            m_panelDispatcher.BeginInvoke(DispatcherPriority.Normal, new Action(() =>
+            {
+                try
+                {
+                    result = read();
+                }
+                catch (System.Exception ex)
+                {
+                    error = ex;
+                }
+                done.Set();
+            }));
+            if (!done.Wait(5000))
+                throw new TimeoutException("The panel's dispatcher does not answer");
+            return error == null ? result : throw error;
+        }
+
         public void CloseExplorer() => Application.Close(Explorer ?? throw new InvalidOperationException("No explorer is open"));
 
         public void Dispose()
         {
+            m_panel?.Cleanup();
             // The add-in's contact cache loads in the background and writes its cache file when done: let it finish.
             SpinWait.SpinUntil(() => AddInModule.m_phoneNumberCache?.IsInitializing != true, 10000);
             AddIn.DisconnectFromHost();

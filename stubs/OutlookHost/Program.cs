@@ -4,6 +4,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using System.Threading;
 using Cyteren.OutlookAddIn;
 
 namespace OutlookHost
@@ -17,6 +18,11 @@ namespace OutlookHost
   open <item>                      open an item of the explorer's folder in an inspector
   close explorer                   close the explorer window
   quit
+The panel (its view model; the WPF view cannot run under Mono):
+  panel                            connection, active calls, call protocol, selected numbers, sync status
+  panel search <text>              type into the search box; panel call <n|number> calls a result or a number
+  panel protocol <n>               click call protocol entry n; panel end <n> ends active call n
+  panel settings | panel sync      the settings button (opens the dialog) and the sync button
 Other lines go to the UC client stand-in. Quote names with spaces: select Inbox ""Call back"".";
 
         [STAThread]
@@ -59,6 +65,15 @@ Other lines go to the UC client stand-in. Quote names with spaces: select Inbox 
                                 host.ShowPanel();
                                 Console.WriteLine("Outlook: panel shown");
                                 break;
+                            case "panel":
+                            case "panel search":
+                            case "panel call":
+                            case "panel protocol":
+                            case "panel end":
+                            case "panel settings":
+                            case "panel sync":
+                                Panel(host, words.Skip(1).ToArray());
+                                break;
                             case "close explorer":
                                 host.CloseExplorer();
                                 Console.WriteLine($"Outlook: explorer closed, {host.Application.Explorers.Count} open");
@@ -88,6 +103,48 @@ Other lines go to the UC client stand-in. Quote names with spaces: select Inbox 
                 }
             }
             return 0;
+        }
+
+        private static void Panel(AddInHost host, string[] words)
+        {
+            var panel = host.Panel;
+            var argument = string.Join(" ", words.Skip(1));
+            switch (words.FirstOrDefault())
+            {
+                case "search":
+                    panel.SearchText = argument;
+                    SpinWait.SpinUntil(() => host.OnPanel(() => panel.AutoCompleteMessage) != OutlookAddInStrings.AutocompleteWaitMessage, 5000);
+                    break;
+                case "call":
+                    var items = host.OnPanel(() => panel.AutoCompleteItems.ToList());
+                    if (int.TryParse(argument, out var n) && n >= 1 && n <= items.Count)
+                        panel.PlaceCallCommand.Execute(items[n - 1]);
+                    else
+                        panel.PlaceCall(argument);
+                    break;
+                case "protocol":
+                    panel.CallLogEntryClicked(host.OnPanel(() => panel.CallLogEntries[int.Parse(argument) - 1]));
+                    break;
+                case "end":
+                    host.OnPanel(() => panel.ActiveCalls[int.Parse(argument) - 1]).EndCallCommand.Execute(null);
+                    break;
+                case "settings":
+                    panel.SettingsCommand.Execute(null);
+                    break;
+                case "sync":
+                    panel.SyncCommand.Execute(null);
+                    break;
+            }
+            Thread.Sleep(500);
+            Console.WriteLine(host.OnPanel(() => string.Join(Environment.NewLine, new[]
+            {
+                $"Panel: {(panel.IsConnected ? "connected" : panel.ConnectionMessage)}; sync: {panel.SyncStatusText} [{panel.SyncButtonCaption}]",
+                $"Panel: search '{panel.SearchText}': {panel.AutoCompleteMessage}"
+            }.Concat(panel.AutoCompleteItems.Select((x, i) => $"Panel:   {i + 1}: {x.DisplayName} {x.NumberWithNumberName}"))
+            .Concat(panel.ActiveCalls.Select((x, i) => $"Panel: call {i + 1}: {x.CallTypeText} {x.Number} {x.FullName} {x.CompanyName} {x.State} {x.Time}"))
+            .Concat(panel.CallLogEntries.Select((x, i) => $"Panel: protocol {i + 1}: {x.DisplayText} ({x.State})"))
+            .Concat(panel.SelectedContacts.SelectMany(c => c.Numbers.Select(x => $"Panel: contact {c.FullName}: {x.NumberNameTranslated} {x.Number}")))
+            .Concat(panel.MailNumbers.Select(x => $"Panel: mail number {x.Number}")))));
         }
     }
 }
