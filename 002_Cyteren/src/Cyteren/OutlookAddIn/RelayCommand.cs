@@ -13,11 +13,18 @@ namespace Cyteren.OutlookAddIn
 
         public RelayCommand(Action<object> execute, Predicate<object> canExecute = null)
         {
-            m_execute = execute ?? throw new ArgumentNullException(nameof(execute));
+            m_execute = execute;
             m_canExecute = canExecute;
         }
 
-        public event EventHandler CanExecuteChanged;
+        /// <summary>
+        /// Handed to WPF's CommandManager, which asks again on input and on InvalidateRequerySuggested.
+        /// </summary>
+        public event EventHandler CanExecuteChanged
+        {
+            add { CommandManager.RequerySuggested += value; }
+            remove { CommandManager.RequerySuggested -= value; }
+        }
 
         public bool CanExecute(object parameter)
         {
