@@ -47,7 +47,6 @@ namespace Cyteren.OutlookAddIn.Tests
         [OneTimeTearDown]
         public void StopAddIn()
         {
-            m_controller.Dispose();
             m_host.Dispose();
             Directory.Delete(m_dir, true);
         }

@@ -82,7 +82,6 @@ namespace Cyteren.OutlookAddIn.Tests
             }
             finally
             {
-                AddInModule.m_callController?.Dispose();
                 host.Dispose();
             }
         }

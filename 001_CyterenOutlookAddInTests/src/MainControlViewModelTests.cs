@@ -41,7 +41,6 @@ namespace Cyteren.OutlookAddIn.Tests
         [OneTimeTearDown]
         public void StopAddIn()
         {
-            AddInModule.m_callController.Dispose();
             m_host.Dispose();
             Directory.Delete(m_dir, true);
         }

@@ -96,7 +96,6 @@ namespace Cyteren.OutlookAddIn.Tests
 
         private void Stop()
         {
-            AddInModule.m_callController?.Dispose();
             m_host?.Dispose();
             m_host = null;
         }

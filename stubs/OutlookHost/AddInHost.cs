@@ -131,6 +131,8 @@ namespace OutlookHost
             m_panel?.Cleanup();
             // The add-in's contact cache loads in the background and writes its cache file when done: let it finish.
             SpinWait.SpinUntil(() => AddInModule.m_phoneNumberCache?.IsInitializing != true, 10000);
+            // As when Outlook closes its last explorer, the add-in's call controller goes too (MainControl_Unloaded).
+            AddInModule.m_callController?.Dispose();
             AddIn.DisconnectFromHost();
             UcClient.Stop();
         }
