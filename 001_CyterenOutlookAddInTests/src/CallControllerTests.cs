@@ -38,7 +38,7 @@ namespace Cyteren.OutlookAddIn.Tests
             m_controller.CallStateChanged += c => Record($"CallStateChanged {c.UciCallId} {c.CallState} {c.PeerNumberOutlook}");
             m_controller.CallRemoved += id => Record($"CallRemoved {id}");
             m_controller.NewCdrEntry += e => Record($"NewCdrEntry {e.Id} {e.PhoneNumber} {e.CallResult}");
-            m_controller.NewCdrEntries += (entries, more) => Record($"NewCdrEntries {entries.Count} {more}");
+            m_controller.ClientSettingsChanged += () => Record("ClientSettingsChanged");
             WaitFor(() => m_controller.IsConnected());
             // The add-in tells the UC client once its cache has loaded (and stored its file).
             WaitFor(() => Uc("callbacks").Contains("resolver ready reported: True"));
@@ -86,24 +86,26 @@ namespace Cyteren.OutlookAddIn.Tests
         }
 
         [Test]
-        public void GetCallList_SaysMoreWhenTheUcClientHasMoreEntries()
-        {
-            foreach (var number in new[] { "07219876001", "07219876002" })
-            {
-                Uc("incoming " + number);
-                Uc("hangup " + CallId(number));
-            }
-
-            m_controller.GetCallListAsync(1, true, true);
-
-            WaitFor(() => Seen("NewCdrEntries 1 True"));
-        }
-
-        [Test]
         public void ResolveAndFind_FromTheUcClientAnswerFromTheAddInsCache()
         {
             StringAssert.Contains("Bernd Meier", Uc("resolve +497219876543"));
             StringAssert.Contains("Bernd Meier", Uc("find Meier"));
+        }
+
+        [Test]
+        public void ClientSettingsChange_AppliesAndStoresTheUcClientsLogLevelArchivesAndCulture()
+        {
+            Uc("settings change loglevel 2");
+            Uc("settings change archives 7");
+            Uc("settings change culture en-GB");
+
+            WaitFor(() => { lock (m_events) return m_events.Count(e => e == "ClientSettingsChanged") == 3; });
+            Assert.AreEqual(NLog.LogLevel.Warn, NLog.LogManager.GlobalThreshold);
+            Assert.AreEqual("en-GB", OutlookAddInStrings.Culture.Name);
+            var stored = new SettingsStore().Load("none");
+            Assert.AreEqual(2, stored.LogLevel);
+            Assert.AreEqual(7, stored.MaxCountArchiveFiles);
+            Assert.AreEqual("en-GB", stored.UiCulture);
         }
 
         [Test]

@@ -1,12 +1,10 @@
 using System;
-using System.Collections.ObjectModel;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using Cyteren.OutlookAddIn.ViewModels;
-using Cyteren.OutlookAddIn.ViewModels.Inspector;
-using Microsoft.Office.Interop.Outlook;
 using NUnit.Framework;
 using OutlookHost;
 
@@ -67,13 +65,41 @@ namespace Cyteren.OutlookAddIn.Tests
             var call = WaitForCall("07219876543");
             Assert.AreEqual("Bernd Meier", call.FullName);
             Assert.AreEqual("Meier GmbH", call.CompanyName);
-            Assert.IsTrue(call.OpenContactCommand.CanExecute(null));
 
             Uc("connect " + call.CallId);
             WaitFor(() => call.Time.TotalSeconds >= 1);
 
             Uc("hangup " + call.CallId);
             WaitFor(() => !m_viewModel.ActiveCalls.Contains(call));
+        }
+
+        /// <summary>The call's name button: a folder contact opens in an inspector, an address list entry shows its details.</summary>
+        [Test]
+        public void ActiveCallsName_OpensItsContactOrAddressEntry()
+        {
+            var console = Console.Out;
+            var output = new StringWriter();
+            Console.SetOut(output);
+            try
+            {
+                var contactCall = WaitForCall(Incoming("07219876543"));
+                contactCall.OpenContactCommand.Execute(null);
+                StringAssert.Contains("Outlook: opening 'Bernd Meier' in an inspector", output.ToString());
+                HangUp(contactCall);
+
+                var entryCall = WaitForCall(Incoming("07219876210"));
+                entryCall.OpenContactCommand.Execute(null);
+                StringAssert.Contains("Outlook: details of address entry Clara Weber", output.ToString());
+                HangUp(entryCall);
+
+                var unknownCall = WaitForCall(Incoming("0721555"));
+                Assert.IsFalse(unknownCall.OpenContactCommand.CanExecute(null));
+                HangUp(unknownCall);
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
         }
 
         [Test]
@@ -83,14 +109,21 @@ namespace Cyteren.OutlookAddIn.Tests
             {
                 HangUp(WaitForCall(Incoming("0721987600" + i)));
             }
-            Settings.MaxCallLogEntries = 2;
+            try
+            {
+                Settings.MaxCallLogEntries = 2;
 
-            Uc("settings change");
+                Uc("settings change");
 
-            WaitFor(() => m_viewModel.CallLogEntries.Count == 3 && m_viewModel.CallLogEntries[2].IsMoreDataAvailable);
-            Assert.AreEqual(OutlookAddInStrings.CallListMoreItemsButton, OnUi(() => m_viewModel.CallLogEntries[2].DisplayText));
-            m_viewModel.CallLogEntryClicked(OnUi(() => m_viewModel.CallLogEntries[2]));
-            WaitFor(() => m_viewModel.CallLogEntries.Count(e => !e.IsMoreDataAvailable) == 4);
+                WaitFor(() => m_viewModel.CallLogEntries.Count == 3 && m_viewModel.CallLogEntries[2].IsMoreDataAvailable);
+                Assert.AreEqual(OutlookAddInStrings.CallListMoreItemsButton, OnUi(() => m_viewModel.CallLogEntries[2].DisplayText));
+                m_viewModel.CallLogEntryClicked(OnUi(() => m_viewModel.CallLogEntries[2]));
+                WaitFor(() => m_viewModel.CallLogEntries.Count(e => !e.IsMoreDataAvailable) == 4);
+            }
+            finally
+            {
+                Settings.MaxCallLogEntries = 20;
+            }
         }
 
         [Test]
@@ -146,6 +179,35 @@ namespace Cyteren.OutlookAddIn.Tests
                 Settings.ParseContactsForPhoneNumbersInPreview = Settings.ParseEMailsForPhoneNumbersInPreview = true;
                 m_viewModel.ListenForExplorerSelectionChangeEventsIfConfigured();
             }
+        }
+
+        /// <summary>A newly selected mail is parsed; outbox mails and mails of 500 KB or more are reported as none.</summary>
+        [Test]
+        public void MailSelection_ParsesANewMailOnce_NotOutboxOrLargeMails()
+        {
+            ((OlItems)m_host.FindFolder("Outbox").Items).Add(new OlMail { EntryID = "M-OUT", Subject = "Outgoing", Body = "Tel. 0721 9876-543" });
+            ((OlItems)m_host.FindFolder("Inbox").Items).Add(new OlMail { EntryID = "M-LARGE", Subject = "Large", Body = "Tel. 0721 9876-543", Size = 512000 });
+            var selected = new List<Email>();
+            var controller = new EmailController();
+            controller.EmailsSelected += selected.Add;
+            Assert.IsTrue(controller.Observe(true));
+            try
+            {
+                m_host.Select("Inbox", "Rückruf");
+                m_host.Select("Inbox", "Rückruf");
+                m_host.Select("Outbox", "Outgoing");
+                m_host.Select("Inbox", "Large");
+            }
+            finally
+            {
+                controller.Observe(false);
+            }
+
+            // The same mail selected again raises nothing.
+            Assert.AreEqual(3, selected.Count);
+            Assert.AreEqual(2, selected[0].GetPhoneNumbersFromBody().Count);
+            Assert.IsNull(selected[1]);
+            Assert.IsNull(selected[2]);
         }
 
         [Test]
@@ -209,25 +271,6 @@ namespace Cyteren.OutlookAddIn.Tests
             WaitFor(() => m_viewModel.SyncStatusText == OutlookAddInStrings.MessageSyncStatusDone);
             Assert.AreEqual(OutlookAddInStrings.CaptionSyncButtonStart, m_viewModel.SyncButtonCaption);
             StringAssert.Contains("Global Address List", m_viewModel.SyncStatusTooltip);
-        }
-
-        /// <summary>The inspector view models as InspectorForm fills them (the form itself needs WPF).</summary>
-        [Test]
-        public void InspectorViewModels_HoldTheMailsAndTheContactsNumbers()
-        {
-            var mail = new InspectorViewModel { Caption = OutlookAddInStrings.LabelMailParserDetectedPhoneNumbers };
-            mail.Numbers = new ObservableCollection<InspectorPhoneNumberViewModel>(Email.FromMailItem((MailItem)m_host.FindItem(m_host.FindFolder("Inbox"), "Rückruf"))
-                .GetPhoneNumbersFromBody().Select(n => new InspectorPhoneNumberViewModel { Number = n, ParentViewModel = mail }));
-            Assert.AreEqual(OutlookAddInStrings.LabelMailParserDetectedPhoneNumbers.Replace("{0}", "2"), mail.Caption);
-
-            var contactItem = (ContactItem)m_host.FindItem(m_host.FindFolder("Customers"), "John Smith");
-            var contact = contactItem.MapToContact(Settings.SearchFields, string.Empty, string.Empty, false, false);
-            var viewModel = new InspectorViewModel { Caption = contact.FullName, Name = contactItem.FullName };
-            viewModel.Numbers = new ObservableCollection<InspectorPhoneNumberViewModel>(contact.Numbers.Select(n => new InspectorPhoneNumberViewModel { Number = n.NumberValue, NumberName = n.NumberType }));
-            Assert.AreEqual("John Smith", viewModel.Caption);
-            CollectionAssert.AreEqual(new[] { "+44 20 7946 0958", "+1 (212) 555-0147" }, viewModel.Numbers.Select(n => n.Number));
-            viewModel.Numbers[1].CallCommand.Execute(null);
-            HangUp(WaitForCall("+1 (212) 555-0147"));
         }
 
         private string Search(string text)

@@ -72,8 +72,8 @@ namespace Cyteren.OutlookAddIn.Tests
             Start();
 
             // The button is found by the caption the add-in sets at start. WPF cannot run under Mono, so the form's
-            // creation fails there: reaching it is what is checked.
-            Assert.That(() => m_host.ShowPanel(), Throws.Exception.With.Message.Contains("CyterenForm"));
+            // creation fails there, at its ElementHost field: reaching it is what is checked.
+            Assert.That(() => m_host.ShowPanel(), Throws.Exception.With.Message.Contains("CyterenForm:elementHost1"));
         }
 
         [Test]
@@ -81,9 +81,9 @@ namespace Cyteren.OutlookAddIn.Tests
         {
             Start();
 
-            Assert.That(() => m_host.Open("Rückruf"), Throws.Exception.With.Message.Contains("InspectorForm"));
+            Assert.That(() => m_host.Open("Rückruf"), Throws.Exception.With.Message.Contains("InspectorForm:elementHost1"));
             m_host.Select("Contacts");
-            Assert.That(() => m_host.Open("Bernd Meier"), Throws.Exception.With.Message.Contains("InspectorForm"));
+            Assert.That(() => m_host.Open("Bernd Meier"), Throws.Exception.With.Message.Contains("InspectorForm:elementHost1"));
             // An appointment matches no inspector form.
             m_host.Select("Calendar");
             Assert.DoesNotThrow(() => m_host.Open("1"));

@@ -32,24 +32,15 @@ namespace AddinExpress.OL
     public ADXRegionState RegionState { get; set; }
 
     public event ADXBeforeFormShow_EventHandler ADXBeforeFormShow;
+    // Nothing in the stand-in raises these; the forms only subscribe.
+#pragma warning disable 67
     public event EventHandler<ADXCloseButtonClickEventArgs> ADXCloseButtonClick;
     public event EventHandler<ADXDPIChangedEventArgs> ADXDPIChanged;
+#pragma warning restore 67
 
     internal void RaiseBeforeFormShow()
     {
       ADXBeforeFormShow?.Invoke();
-    }
-
-    /// <summary>The region's close button: handlers run, then the form is hidden.</summary>
-    public void RaiseCloseButtonClick()
-    {
-      ADXCloseButtonClick?.Invoke(this, new ADXCloseButtonClickEventArgs());
-      Hide();
-    }
-
-    public void RaiseDPIChanged(double factor)
-    {
-      ADXDPIChanged?.Invoke(this, new ADXDPIChangedEventArgs { DPIFactor = factor });
     }
   }
 }

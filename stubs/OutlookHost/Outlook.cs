@@ -48,6 +48,7 @@ namespace OutlookHost
 
         public OlInspector Open(object item)
         {
+            Console.WriteLine($"Outlook: opening '{((IOlItem)item).Title}' in an inspector");
             var inspector = new OlInspector(item);
             NewInspector?.Invoke(inspector);
             return inspector;
@@ -152,8 +153,11 @@ namespace OutlookHost
         private readonly List<object> m_items;
 
         public event ItemsEvents_ItemAddEventHandler ItemAdd;
+        // Nothing in the stand-in changes or removes items; the add-in only subscribes.
+#pragma warning disable 67
         public event ItemsEvents_ItemChangeEventHandler ItemChange;
         public event ItemsEvents_ItemRemoveEventHandler ItemRemove;
+#pragma warning restore 67
 
         public int Count => m_items.Count;
         public object this[object Index] => m_items[Convert.ToInt32(Index) - 1];
@@ -165,14 +169,6 @@ namespace OutlookHost
         {
             m_items.Add(item);
             ItemAdd?.Invoke(item);
-        }
-
-        public void Change(object item) => ItemChange?.Invoke(item);
-
-        public void Remove(object item)
-        {
-            m_items.Remove(item);
-            ItemRemove?.Invoke();
         }
 
         /// <summary>Conditions "[Property] op value" joined by AND; quoted values are read in the current culture, as Outlook does.</summary>

@@ -22,6 +22,7 @@ The panel (its view model; the WPF view cannot run under Mono):
   panel                            connection, active calls, call protocol, selected numbers, sync status
   panel search <text>              type into the search box; panel call <n|number> calls a result or a number
   panel protocol <n>               click call protocol entry n; panel end <n> ends active call n
+  panel open <n>                   click active call n's name (opens its contact)
   panel settings | panel sync      the settings button (opens the dialog) and the sync button
 Other lines go to the UC client stand-in. Quote names with spaces: select Inbox ""Call back"".";
 
@@ -70,6 +71,7 @@ Other lines go to the UC client stand-in. Quote names with spaces: select Inbox 
                             case "panel call":
                             case "panel protocol":
                             case "panel end":
+                            case "panel open":
                             case "panel settings":
                             case "panel sync":
                                 Panel(host, words.Skip(1).ToArray());
@@ -86,8 +88,7 @@ Other lines go to the UC client stand-in. Quote names with spaces: select Inbox 
                                 }
                                 else if (words[0] == "open" && words.Length == 2)
                                 {
-                                    var inspector = host.Open(words[1]);
-                                    Console.WriteLine($"Outlook: opened '{((IOlItem)inspector.CurrentItem).Title}' in an inspector");
+                                    host.Open(words[1]);
                                 }
                                 else if (!host.UcClient.HandleCommand(line, Console.Out))
                                 {
@@ -127,6 +128,13 @@ Other lines go to the UC client stand-in. Quote names with spaces: select Inbox 
                     break;
                 case "end":
                     host.OnPanel(() => panel.ActiveCalls[int.Parse(argument) - 1]).EndCallCommand.Execute(null);
+                    break;
+                case "open":
+                    var openContact = host.OnPanel(() => panel.ActiveCalls[int.Parse(argument) - 1]).OpenContactCommand;
+                    if (openContact.CanExecute(null))
+                        openContact.Execute(null);
+                    else
+                        Console.WriteLine($"Panel: call {argument} has no contact to open");
                     break;
                 case "settings":
                     panel.SettingsCommand.Execute(null);
