@@ -15,16 +15,16 @@ namespace UccAPI
         /// Country calling codes of the regions the converter is set up with; an explicit country code
         /// wins over the region.
         /// </summary>
-        private static readonly Dictionary<string, string> s_countryCallingCodes = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
+        private static readonly Dictionary<string, string> m_countryCallingCodes = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
         {
             { "DE", "49" },
             { "AT", "43" },
             { "CH", "41" }
         };
 
-        private static readonly Regex s_formatCharacters = new Regex(@"[\s\-/.()]");
-        private static readonly Regex s_dialString = new Regex(@"^\+?\d+$");
-        private static readonly Regex s_canonicalNumber = new Regex(@"^\+\s*(\d+)\s*\((\d+)\)(.*)$");
+        private static readonly Regex m_formatCharacters = new Regex(@"[\s\-/.()]");
+        private static readonly Regex m_dialString = new Regex(@"^\+?\d+$");
+        private static readonly Regex m_canonicalNumber = new Regex(@"^\+\s*(\d+)\s*\((\d+)\)(.*)$");
 
         private readonly string m_isoCountryCode;
         private string m_countryCode;
@@ -51,7 +51,7 @@ namespace UccAPI
                     return m_countryCode;
                 }
                 string code;
-                if (m_isoCountryCode != null && s_countryCallingCodes.TryGetValue(m_isoCountryCode, out code))
+                if (m_isoCountryCode != null && m_countryCallingCodes.TryGetValue(m_isoCountryCode, out code))
                 {
                     return code;
                 }
@@ -101,13 +101,13 @@ namespace UccAPI
 
             // "+49 (0)721 ..." writes the trunk prefix that is dialled only from inside the country.
             string text = number.Trim().Replace("(0)", string.Empty);
-            string cleaned = s_formatCharacters.Replace(text, string.Empty);
-            if (!s_dialString.IsMatch(cleaned))
+            string cleaned = m_formatCharacters.Replace(text, string.Empty);
+            if (!m_dialString.IsMatch(cleaned))
             {
                 return UccParsedNumberFormat.IsInvalidNumber;
             }
 
-            Match canonical = s_canonicalNumber.Match(text);
+            Match canonical = m_canonicalNumber.Match(text);
             if (canonical.Success)
             {
                 countryCode = canonical.Groups[1].Value;

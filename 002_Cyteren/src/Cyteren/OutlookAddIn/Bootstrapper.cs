@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 using NLog;
 using Outlook = Microsoft.Office.Interop.Outlook;
 
@@ -45,7 +44,19 @@ namespace Cyteren.OutlookAddIn
 
     private static List<OutlookFolder> ContactFolders(IEnumerable<OutlookFolder> folders)
     {
-      return folders.SelectMany(f => f.HasSubFolders ? new[] { f }.Concat(ContactFolders(f.SubFolders)) : new[] { f }).Where(f => f.IsContactFolder).ToList();
+      var contactFolders = new List<OutlookFolder>();
+      foreach (var folder in folders)
+      {
+        if (folder.IsContactFolder)
+        {
+          contactFolders.Add(folder);
+        }
+        if (folder.HasSubFolders)
+        {
+          contactFolders.AddRange(ContactFolders(folder.SubFolders));
+        }
+      }
+      return contactFolders;
     }
   }
 }

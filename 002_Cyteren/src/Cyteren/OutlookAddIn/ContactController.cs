@@ -22,13 +22,12 @@ namespace Cyteren.OutlookAddIn
       }
 
       private bool m_observing = false;
+      private Outlook.Explorer m_explorer;
       private static NLog.Logger logger = NLog.LogManager.GetCurrentClassLogger();
 
       public ContactController()
       {
       }
-
-      private Outlook.Explorer m_explorer;
 
       /// <summary>
       /// Starts or stops handling the active explorer's SelectionChange; false while there is no explorer yet.

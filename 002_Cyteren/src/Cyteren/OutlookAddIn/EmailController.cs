@@ -23,6 +23,7 @@ namespace Cyteren.OutlookAddIn
       /// </summary>
       private string m_outboxEntryId = string.Empty;
       private string lastSelectedEMailId = string.Empty;
+      private Explorer m_explorer;
       private static NLog.Logger Logger = NLog.LogManager.GetCurrentClassLogger();
 
       public EmailController()
@@ -48,8 +49,6 @@ namespace Cyteren.OutlookAddIn
             Logger.ErrorException("", e);
          }
       }
-
-      private Explorer m_explorer;
 
       /// <summary>
       /// Starts or stops handling the active explorer's SelectionChange; false while there is no explorer yet.
