@@ -207,16 +207,32 @@ namespace Cyteren.OutlookAddIn.Tests
             var disposing = Task.Run(() => processor.Dispose());
             WaitFor(() => processor.Terminating);
             processor.Enqueue(() => { lock (ran) ran.Add("late"); }, true);
+            // Dispose waits for the running action and the essential one.
+            Assert.IsFalse(disposing.Wait(200));
             gate.Set();
 
-            WaitFor(() => { lock (ran) return ran.Contains("essential"); });
             Assert.IsTrue(disposing.Wait(5000));
             CollectionAssert.AreEqual(new[] { "running", "essential" }, ran);
+        }
+
+        [Test]
+        public void SequentialActionProcessor_RunsEventsPastOneThatThrows_AndDisposeWaitsForThem()
+        {
+            var ran = new List<string>();
+            var processor = new Processor();
+            processor.Event(() => throw new InvalidOperationException("test"));
+            processor.Event(() => { Thread.Sleep(200); lock (ran) ran.Add("event"); });
+
+            processor.Dispose();
+
+            CollectionAssert.AreEqual(new[] { "event" }, ran);
         }
 
         private class Processor : UccSequentialActionProcessor
         {
             public void Enqueue(System.Action action, bool isEssential) => EnqueueSequentialAction(action, "test", isEssential);
+
+            public void Event(System.Action action) => EnqueueSequentialEvent(action, "test", true);
 
             public bool Terminating => IsTerminating;
         }

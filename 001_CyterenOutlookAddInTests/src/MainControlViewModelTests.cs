@@ -196,6 +196,7 @@ namespace Cyteren.OutlookAddIn.Tests
                 m_host.Select("Inbox", "Rückruf");
                 m_host.Select("Inbox", "Rückruf");
                 m_host.Select("Outbox", "Outgoing");
+                m_host.Select("Inbox", "Rückruf");
                 m_host.Select("Inbox", "Large");
             }
             finally
@@ -203,11 +204,12 @@ namespace Cyteren.OutlookAddIn.Tests
                 controller.Observe(false);
             }
 
-            // The same mail selected again raises nothing.
-            Assert.AreEqual(3, selected.Count);
+            // The same mail selected again raises nothing, unless the display was cleared meanwhile.
+            Assert.AreEqual(4, selected.Count);
             Assert.AreEqual(2, selected[0].GetPhoneNumbersFromBody().Count);
             Assert.IsNull(selected[1]);
-            Assert.IsNull(selected[2]);
+            Assert.AreEqual(2, selected[2].GetPhoneNumbersFromBody().Count);
+            Assert.IsNull(selected[3]);
         }
 
         [Test]

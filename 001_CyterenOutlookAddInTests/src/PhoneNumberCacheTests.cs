@@ -68,6 +68,13 @@ namespace Cyteren.OutlookAddIn.Tests
             Assert.IsFalse(Cache.GetContactForNumber("07219876543", null, out _, out _, false));
             Assert.IsTrue(Cache.GetContactForNumber("+49 (721) 9876-543", null, out var type, out _, false));
             Assert.AreEqual("BusinessTelephoneNumber", type);
+
+            // The log's call site column names the method that resolved the number.
+            UccNlog.NLogConfigurator.SetLogLevel(4);
+            Cache.GetContactForNumber("+49 (721) 9876-543", "CALL-1", out _, out _, false);
+            UccNlog.NLogConfigurator.SetLogLevel(3);
+            var log = Path.Combine(UccNlog.NLogConfigurator.GetLoggingBase("Cyteren.OutlookAddIn", true), "Cyteren.OutlookAddIn.log");
+            StringAssert.Contains("| GetContactForNumber ", File.ReadLines(log).Last(l => l.Contains("CALL-1 |")));
         }
 
         [Test]

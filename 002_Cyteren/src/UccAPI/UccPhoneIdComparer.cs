@@ -19,10 +19,9 @@ namespace UccAPI
         /// </summary>
         public int Compare(string x, string y)
         {
-            // If both ids are the primary one, this gives -1 rather than 0.
             if(x == m_primaryPhoneId)
             {
-                return -1;
+                return y == m_primaryPhoneId ? 0 : -1;
             }
             if(y == m_primaryPhoneId)
             {

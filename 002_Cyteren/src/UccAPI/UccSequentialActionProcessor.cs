@@ -76,26 +76,21 @@ namespace UccAPI
 
             lock (m_actionQueue)
             {
-                if (m_processActionsTask == null)
-                {
-                    return;
-                }
-
                 // The last-order marker is queued after IsTerminating is set, so it is the only
-                // new item accepted; the worker runs it and then exits.
-                EnqueueSequentialAction(new UccAction(true));
+                // new item accepted; the worker runs it and then exits. An idle worker needs none.
+                if (m_processActionsTask != null)
+                {
+                    EnqueueSequentialAction(new UccAction(true));
+                }
                 processActionsTask = m_processActionsTask;
                 m_processActionsTask = null;
             }
             lock (m_eventQueue)
             {
-                if (m_processEventTask == null)
+                if (m_processEventTask != null)
                 {
-                    // Returning here skips waiting on the action worker captured above.
-                    return;
+                    EnqueueSequentialEvent(new UccAction(true));
                 }
-
-                EnqueueSequentialEvent(new UccAction(true));
                 processEventsTask = m_processEventTask;
                 m_processEventTask = null;
             }
@@ -288,9 +283,14 @@ namespace UccAPI
                             continue;
                         }
                     }
-                    // Unlike ProcessTasks, an exception here is not caught, which ends the event
-                    // worker with the field still set.
-                    uccAction.Run();
+                    try
+                    {
+                        uccAction.Run();
+                    }
+                    catch (Exception exc)
+                    {
+                        m_logger.ErrorException("Async event faulted.", exc);
+                    }
                     if (!uccAction.LastOrder)
                     {
                         continue;

@@ -52,9 +52,9 @@ namespace UccNlog
         // very dirty but ok
         string shortenedCallId = string.IsNullOrEmpty(uciCallId) ? string.Empty : uciCallId.Substring(0, Math.Min(8, uciCallId.Length));
         info.Properties["UciCallId"] = shortenedCallId;
-        // Skips two frames so the callsite column shows the caller of this extension, not the
+        // Skips one frame so the callsite column shows the caller of this extension, not the
         // extension itself.
-        info.SetStackTrace(new StackTrace(2, true), 0);
+        info.SetStackTrace(new StackTrace(1, true), 0);
       }
       catch (Exception)
       {
@@ -77,9 +77,9 @@ namespace UccNlog
         // very dirty but ok
         string shortenedCallId = string.IsNullOrEmpty(uciCallId) ? string.Empty : uciCallId.Substring(0, Math.Min(8, uciCallId.Length));
         info.Properties["UciCallId"] = shortenedCallId;
-        // Skips two frames so the callsite column shows the caller of this extension, not the
+        // Skips one frame so the callsite column shows the caller of this extension, not the
         // extension itself.
-        info.SetStackTrace(new StackTrace(2, true), 0);
+        info.SetStackTrace(new StackTrace(1, true), 0);
       }
       catch (Exception)
       {

@@ -110,19 +110,19 @@ namespace Cyteren.OutlookAddIn
                 return 0;
             }
 
-            var cmp = DisplayName.CompareTo(other.DisplayName);
+            var cmp = string.Compare(DisplayName, other.DisplayName);
             if (cmp != 0)
             {
                 return cmp;
             }
 
-            cmp = Number.Length - other.Number.Length;
+            cmp = (Number?.Length ?? 0) - (other.Number?.Length ?? 0);
             if (cmp != 0)
             {
                 return cmp;
             }
 
-            cmp = Number.CompareTo(other.Number);
+            cmp = string.Compare(Number, other.Number);
             return cmp;
         }
 

@@ -28,15 +28,17 @@ namespace Cyteren.OutlookAddIn
         if (Settings.IsFirstRun)
         {
           _logger.Trace("First run");
-          Settings.IsFirstRun = false;
           // The folder tree is stored as its contact folders, as the settings dialog stores them.
           Settings.SearchFolders = ContactFolders(FolderManager.GetDefaultContactFolders());
           Settings.SearchAddressLists = FolderManager.GetDefaultAddressLists();
           Settings.SearchFields = ContactController.GetDefaultPhoneNumberFields();
+          // Cleared only once the defaults are filled, so a failed first run is tried again.
+          Settings.IsFirstRun = false;
         }
       }
-      catch (System.Exception)
+      catch (System.Exception ex)
       {
+        _logger.ErrorException("", ex);
       }
 
       return this;

@@ -622,6 +622,11 @@ namespace Cyteren.OutlookAddIn
                 m_connectedToUcClient = false;
             }
 
+            if (!m_connectedToUcClient)
+            {
+                return false;
+            }
+
             try
             {
                 m_connectedToUcClient = _uccCalendarStateApiClient != null
@@ -1096,7 +1101,7 @@ namespace Cyteren.OutlookAddIn
                     });
 
             if (result)
-                uccFunctionKeys.AddRange(functionKeysArray);
+                uccFunctionKeys.AddRange(functionKeysArray ?? new UccFunctionKey[0]);
             else
                 m_logger.ErrorException("SearchFunctionKeys threw an exception.", exception);
 

@@ -156,6 +156,11 @@ namespace Cyteren.OutlookAddIn
 
       public void CleanFullName()
       {
+         if (m_fullName == null)
+         {
+            return;
+         }
+
          bool nameIsFaulty = false;
 
          int atIndex = m_fullName.IndexOf('@');

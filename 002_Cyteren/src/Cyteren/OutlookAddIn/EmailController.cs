@@ -82,7 +82,7 @@ namespace Cyteren.OutlookAddIn
                MailItem mailItem = explorer.Selection.OfType<MailItem>().FirstOrDefault();
                if (mailItem != null)
                {
-                  // Returning here means no event fires when the same mail is re-selected.
+                  // Returning here means no event fires when the mail shown is selected again.
                   if (lastSelectedEMailId == mailItem.EntryID) // Only continue if a new email was selected
                   {
                      return;
@@ -108,7 +108,12 @@ namespace Cyteren.OutlookAddIn
          }
 
          // Fires with null for other folders, no selection, oversize mail or errors, so listeners
-         // can clear their display.
+         // can clear their display; the mail shown last is then forgotten, so selecting it again
+         // shows its numbers.
+         if (notify == null)
+         {
+            this.lastSelectedEMailId = string.Empty;
+         }
          OnEmailsSelected(notify);
       }
    }

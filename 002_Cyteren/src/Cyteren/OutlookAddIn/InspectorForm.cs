@@ -120,7 +120,10 @@ namespace Cyteren.OutlookAddIn
                 }
                 Logger.Trace("Release interop COM object");
                 System.Runtime.InteropServices.Marshal.ReleaseComObject(item);
-                ((System.Windows.FrameworkElement)elementHost1.Child).DataContext = viewModel;
+                if (elementHost1.Child is System.Windows.FrameworkElement view)
+                {
+                    view.DataContext = viewModel;
+                }
             }
             catch (Exception ex)
             {

@@ -142,7 +142,8 @@ namespace Cyteren.OutlookAddIn
       {
         m_registerExplorerEventsTimer.Stop();
 
-        bool success = this.ViewModel != null && this.ViewModel.ListenForExplorerSelectionChangeEventsIfConfigured();
+        // The timer fires on a thread-pool thread; the data context and Outlook are used on the UI thread.
+        bool success = Dispatcher.Invoke(() => this.ViewModel != null && this.ViewModel.ListenForExplorerSelectionChangeEventsIfConfigured());
         if(success)
         {
           return;

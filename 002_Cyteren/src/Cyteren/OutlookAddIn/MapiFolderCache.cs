@@ -111,8 +111,9 @@ namespace Cyteren.OutlookAddIn
                         CachedAddressLists.Add(list);
                     }
                 }
-                catch(System.Exception)
+                catch(System.Exception err)
                 {
+                    logger.WarnException("Could not read the available address lists", err);
                 }
             }
             catch(System.Exception ex)

@@ -156,6 +156,8 @@ namespace Cyteren.OutlookAddIn
             {
                 _isMoreDataAvailable = value;
                 NotifyPropertyChanged(() => State);
+                NotifyPropertyChanged(() => DisplayText);
+                NotifyPropertyChanged(() => TooltipText);
             }
         }
 

@@ -22,8 +22,8 @@ namespace Cyteren.OutlookAddIn
 
         public SynchronizedFolder(string mapiStoreId, string mapiFolderId, DateTime timestamp, bool syncCompleted, int syncItemCount, int itemCount)
         {
-            IsContactFolder = false;
-            IsAddressList = true;
+            IsContactFolder = true;
+            IsAddressList = false;
             MapiStoreId = mapiStoreId;
             MapiFolderId = mapiFolderId;
             Timestamp = timestamp.ToUniversalTime().ToString("u"); // format: 2017-05-06 09:20:00Z
