@@ -266,10 +266,21 @@ namespace Cyteren.OutlookAddIn.Tests
         public void SyncButton_SynchronizesTheCacheAndShowsItsStatus()
         {
             OnUi(() => m_viewModel.SyncStatusText = null);
+            // The sync is held at its first progress report, so it cannot end before the caption is read.
+            var gate = new ManualResetEventSlim();
+            Action<bool, bool, string, string> hold = (initialized, synchronized, text, tooltip) => gate.Wait();
+            AddInModule.m_phoneNumberCache.PhoneNumberCacheInitialized += hold;
+            try
+            {
+                m_viewModel.SyncCommand.Execute(null);
 
-            m_viewModel.SyncCommand.Execute(null);
-
-            Assert.AreEqual(OutlookAddInStrings.CaptionSyncButtonCancel, m_viewModel.SyncButtonCaption);
+                Assert.AreEqual(OutlookAddInStrings.CaptionSyncButtonCancel, m_viewModel.SyncButtonCaption);
+            }
+            finally
+            {
+                AddInModule.m_phoneNumberCache.PhoneNumberCacheInitialized -= hold;
+                gate.Set();
+            }
             WaitFor(() => m_viewModel.SyncStatusText == OutlookAddInStrings.MessageSyncStatusDone);
             Assert.AreEqual(OutlookAddInStrings.CaptionSyncButtonStart, m_viewModel.SyncButtonCaption);
             StringAssert.Contains("Global Address List", m_viewModel.SyncStatusTooltip);
