@@ -141,8 +141,8 @@ namespace Cyteren.OutlookAddIn
 
                 var busyStatus = OlBusyStatus.olFree;
                 var remainingDuration = TimeSpan.Zero;
-                var isBusy = GetFreeBusyInfoForDefaultCalendar(ref busyStatus, ref remainingDuration);
-                if (!isBusy)
+                var hasCalendarData = GetFreeBusyInfoForDefaultCalendar(ref busyStatus, ref remainingDuration);
+                if (!hasCalendarData)
                 {
                     // Returning here leaves the one-shot timer unarmed, so polling stops until an
                     // item event, settings change or reconnect arms it again.
@@ -261,7 +261,7 @@ namespace Cyteren.OutlookAddIn
                         {
                             ++count;
                             DateTime start = DateTime.MaxValue;
-                            TimeSpan nextMeetingDuration;
+                            TimeSpan timeUntilNextMeeting;
 
                             try
                             {
@@ -283,15 +283,15 @@ namespace Cyteren.OutlookAddIn
 
                                 // ... than already found.
                                 start = item.StartUTC;
-                                DateTime endTime2 = item.EndUTC;
+                                DateTime endUtc = item.EndUTC;
 
                                 // Only an appointment covering the current UTC instant raises the
                                 // status; its remaining time is measured to its end.
                                 if (busyStatus > maxBusyStatus && currentUtcTimestamp >= start
-                                    && currentUtcTimestamp <= endTime2)
+                                    && currentUtcTimestamp <= endUtc)
                                 {
                                     maxBusyStatus = busyStatus;
-                                    remainingDuration = endTime2 - currentUtcTimestamp;
+                                    remainingDuration = endUtc - currentUtcTimestamp;
 
                                     m_logger.Info(
                                         "Outlook appointment with status: {0}, remaining duration: {1}",
@@ -316,27 +316,27 @@ namespace Cyteren.OutlookAddIn
                             // check for next appointment data if required
                             if (start > currentUtcTimestamp)
                             {
-                                nextMeetingDuration = start - currentUtcTimestamp;
+                                timeUntilNextMeeting = start - currentUtcTimestamp;
 
                                 m_logger.Info(
                                     "Remaining duration till next Outlook appointment: {0}",
-                                    nextMeetingDuration);
+                                    timeUntilNextMeeting);
 
                                 // Keeps the current meeting's remaining time unless the next
                                 // appointment starts sooner, e.g. a 40 min remaining meeting and
                                 // one starting in 10 min gives 10 min, so the status is checked
                                 // again when the overlap begins.
-                                if (remainingDuration.TotalMilliseconds != 0 && !(nextMeetingDuration < remainingDuration))
+                                if (remainingDuration.TotalMilliseconds != 0 && timeUntilNextMeeting >= remainingDuration)
                                 {
                                     break;
                                 }
 
-                                remainingDuration = nextMeetingDuration;
+                                remainingDuration = timeUntilNextMeeting;
                                 break;
                             }
                         }
                     }
-                    catch (System.Exception ex)
+                    catch (Exception ex)
                     {
                         m_logger.ErrorException("Caught exception in iteration", ex);
                     }
@@ -508,7 +508,7 @@ namespace Cyteren.OutlookAddIn
                             // the connection, but the culture string has already been saved to the
                             // settings.
                             OutlookAddInStrings.Culture = new System.Globalization.CultureInfo(language);
-                            System.Threading.Thread.CurrentThread.CurrentUICulture = OutlookAddInStrings.Culture;
+                            Thread.CurrentThread.CurrentUICulture = OutlookAddInStrings.Culture;
                             m_logger.Info(
                                 "Changed Culture: {0}",
                                 OutlookAddInStrings.Culture.TwoLetterISOLanguageName);
@@ -809,8 +809,7 @@ namespace Cyteren.OutlookAddIn
                     break;
                 case UccEventType.LineConfigChanged:
 
-                    var lineConfigChanged = uccEvent as UccLineConfigChangedEvent;
-                    ReceiveLineConfigChanged(lineConfigChanged);
+                    ReceiveLineConfigChanged(uccEvent as UccLineConfigChangedEvent);
                     break;
             }
         }
@@ -838,15 +837,15 @@ namespace Cyteren.OutlookAddIn
 
             // A new list is built and then assigned, so readers never see a list being filled; a
             // null range set becomes an empty list.
-            List<UccLineConfigNumberRange> tmpList = new List<UccLineConfigNumberRange>();
+            List<UccLineConfigNumberRange> numberRanges = new List<UccLineConfigNumberRange>();
             if (lineConfigChangedEvent.NumberRanges != null)
             {
                 foreach (var range in lineConfigChangedEvent.NumberRanges)
                 {
-                    tmpList.Add(range);
+                    numberRanges.Add(range);
                 }
             }
-            this.NumberRanges = tmpList;
+            this.NumberRanges = numberRanges;
             OnLineConfigChanged();
         }
 
@@ -855,22 +854,22 @@ namespace Cyteren.OutlookAddIn
             LineConfigChanged?.Invoke();
         }
 
-        private void OnNewCall(UccCall args)
+        private void OnNewCall(UccCall call)
         {
-            m_logger.Info($"{args.UciCallId}, {args.CallState}");
-            NewCall?.Invoke(args);
+            m_logger.Info($"{call.UciCallId}, {call.CallState}");
+            NewCall?.Invoke(call);
         }
 
-        private void OnCallStateChanged(UccCall args)
+        private void OnCallStateChanged(UccCall call)
         {
-            m_logger.Info($"{args.UciCallId}, {args.CallState}");
-            CallStateChanged?.Invoke(args);
+            m_logger.Info($"{call.UciCallId}, {call.CallState}");
+            CallStateChanged?.Invoke(call);
         }
 
-        private void OnCallRemoved(string args)
+        private void OnCallRemoved(string callId)
         {
-            m_logger.Info(args ?? "");
-            CallRemoved?.Invoke(args);
+            m_logger.Info(callId ?? "");
+            CallRemoved?.Invoke(callId);
         }
 
         private void OnNewCallListEntry(UccCallListEntry callListEntry)
@@ -966,7 +965,7 @@ namespace Cyteren.OutlookAddIn
                         try
                         {
                             OutlookAddInStrings.Culture = new System.Globalization.CultureInfo(language);
-                            System.Threading.Thread.CurrentThread.CurrentUICulture = OutlookAddInStrings.Culture;
+                            Thread.CurrentThread.CurrentUICulture = OutlookAddInStrings.Culture;
                         }
                         catch (Exception ex)
                         {
@@ -1043,7 +1042,7 @@ namespace Cyteren.OutlookAddIn
         public UccResolvedContact ResolveNumberToName(string number)
         {
             // Returns null when the cache has no match for the number.
-            if (!m_phoneNumberCache.GetContactForNumber(number, null, out var type, out var resolvedContact, true))
+            if (!m_phoneNumberCache.GetContactForNumber(number, null, out _, out var resolvedContact, true))
                 return null;
 
             return resolvedContact;
@@ -1092,7 +1091,7 @@ namespace Cyteren.OutlookAddIn
                 return uccFunctionKeys;
             }
 
-            var (result, functionKeysArray, exception) = await this.TryExecuteAsync(
+            var (succeeded, functionKeysArray, exception) = await this.TryExecuteAsync(
                 async () =>
                     {
                         var searchService = new SearchApiClient(m_binding, m_endpointAddress);
@@ -1100,7 +1099,7 @@ namespace Cyteren.OutlookAddIn
                         return blfSearchResult?.FunctionKeys;
                     });
 
-            if (result)
+            if (succeeded)
                 uccFunctionKeys.AddRange(functionKeysArray ?? new UccFunctionKey[0]);
             else
                 m_logger.ErrorException("SearchFunctionKeys threw an exception.", exception);
