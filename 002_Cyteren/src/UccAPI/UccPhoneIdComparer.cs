@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Drawing.Imaging;
-using System.Xml.Serialization;
 
 namespace UccAPI
 {
@@ -9,9 +7,9 @@ namespace UccAPI
     {
         private string m_primaryPhoneId;
 
-        internal UccPhoneIdComparer(string primarPhoneId)
+        internal UccPhoneIdComparer(string primaryPhoneId)
         {
-            m_primaryPhoneId = primarPhoneId;
+            m_primaryPhoneId = primaryPhoneId;
         }
         /// <summary>
         /// Orders the primary phone id first, then softphones, then the rest, comparing by
@@ -29,9 +27,9 @@ namespace UccAPI
             }
 
             var isXSoftphone = UccUtils.IsPhoneIdOfWindowsSoftphone(x);
-            var isYSoftPhone = UccUtils.IsPhoneIdOfWindowsSoftphone(y);
+            var isYSoftphone = UccUtils.IsPhoneIdOfWindowsSoftphone(y);
 
-            if (isXSoftphone && isYSoftPhone)
+            if (isXSoftphone && isYSoftphone)
             {
                 return string.Compare(x, y);
             }
@@ -39,11 +37,11 @@ namespace UccAPI
             {
                 return -1;
             }
-            else if (isYSoftPhone)
+            else if (isYSoftphone)
             {
                 return 1;
             }
-            return String.Compare(x, y);
+            return string.Compare(x, y);
         }
     }
 }

@@ -100,14 +100,14 @@ namespace UccAPI
             }
 
             // "+49 (0)721 ..." writes the trunk prefix that is dialled only from inside the country.
-            string text = number.Trim().Replace("(0)", string.Empty);
-            string cleaned = m_formatCharacters.Replace(text, string.Empty);
+            string trimmed = number.Trim().Replace("(0)", string.Empty);
+            string cleaned = m_formatCharacters.Replace(trimmed, string.Empty);
             if (!m_dialString.IsMatch(cleaned))
             {
                 return UccParsedNumberFormat.IsInvalidNumber;
             }
 
-            Match canonical = m_canonicalNumber.Match(text);
+            Match canonical = m_canonicalNumber.Match(trimmed);
             if (canonical.Success)
             {
                 countryCode = canonical.Groups[1].Value;

@@ -147,7 +147,7 @@ namespace UccAPI
                 m_actionQueue.Enqueue(uccAction);
                 // A worker is started only when this item made the queue non-empty and none is
                 // running; otherwise the running worker picks it up.
-                if (1 < m_actionQueue.Count)
+                if (m_actionQueue.Count > 1)
                 {
                     return;
                 }
@@ -178,7 +178,7 @@ namespace UccAPI
             lock (m_eventQueue)
             {
                 m_eventQueue.Enqueue(uccAction);
-                if (1 < m_eventQueue.Count)
+                if (m_eventQueue.Count > 1)
                 {
                     return;
                 }
@@ -197,7 +197,7 @@ namespace UccAPI
             UccAction uccAction = null;
             lock (m_actionQueue)
             {
-                if (0 < m_actionQueue.Count)
+                if (m_actionQueue.Count > 0)
                 {
                     uccAction = m_actionQueue.Dequeue();
                 }
@@ -211,7 +211,7 @@ namespace UccAPI
             UccAction uccAction = null;
             lock (m_eventQueue)
             {
-                if (0 < m_eventQueue.Count)
+                if (m_eventQueue.Count > 0)
                 {
                     uccAction = m_eventQueue.Dequeue();
                 }
@@ -258,7 +258,7 @@ namespace UccAPI
                 // item queued meanwhile is either seen here or starts a new worker.
                 lock (m_actionQueue)
                 {
-                    if(0 < m_actionQueue.Count)
+                    if(m_actionQueue.Count > 0)
                     {
                         continue;
                     }
@@ -299,7 +299,7 @@ namespace UccAPI
                 
                 lock (m_eventQueue)
                 {
-                    if(0 < m_eventQueue.Count)
+                    if(m_eventQueue.Count > 0)
                     {
                         continue;
                     }
