@@ -30,7 +30,7 @@ namespace Cyteren.OutlookAddIn {
             }
 
             //the maximum value can not be higher than 75 because of dynamic parameters in the dataaccess class => performance reasons
-            m_settings.MaxCallLogEntries = Math.Min(m_settings.MaxCallLogEntries, 75);
+            m_settings.MaxCallLogEntries = Math.Min(m_settings.MaxCallLogEntries, Settings.MaxCountAllowedCallLogEntries);
 
             textBoxCountOfCallerListEntries.Text = m_settings.MaxCallLogEntries.ToString();
             checkBoxShowGroupCalls.Checked = m_settings.ShowGroupCallsInProtocol;
@@ -96,7 +96,7 @@ namespace Cyteren.OutlookAddIn {
 
         private void AddAddressListsAsync(Microsoft.Office.Interop.Outlook.AddressLists availableAddressLists) {
             try {
-                var task = Task.Factory.StartNew(() => {
+                Task.Factory.StartNew(() => {
                     try {
                         // BeginInvoke: Mono's InvokeRequired can still be false right after Load, and Invoke would then run here
                         BeginInvoke((Action)(() => {
@@ -141,7 +141,7 @@ namespace Cyteren.OutlookAddIn {
 
         private void AddFoldersAsync(Microsoft.Office.Interop.Outlook.Folders folders, TreeNodeCollection nodes) {
             try {
-                var task = Task.Factory.StartNew(() => {
+                Task.Factory.StartNew(() => {
                     try {
                         // BeginInvoke: Mono's InvokeRequired can still be false right after Load, and Invoke would then run here
                         BeginInvoke((Action)(() => {
@@ -281,7 +281,7 @@ namespace Cyteren.OutlookAddIn {
                 }
                 if(!configured) {
                     m_settings.SearchFolders.Add(checkedFolder);
-                    mustWipe = true; ;
+                    mustWipe = true;
                 }
             }
 
@@ -319,11 +319,11 @@ namespace Cyteren.OutlookAddIn {
             m_settings.ParseContactsForPhoneNumbersInInspector = checkBoxParseContactsInInspector.Checked;
 
             if(!int.TryParse(textBoxCountOfCallerListEntries.Text, out var maxCallLogEntries)) {
-                maxCallLogEntries = 20;
+                maxCallLogEntries = Settings.DefaultCountCallLogEntries;
             }
 
             //the maximum value can not be higher than 75 because of dynamic parameters in the dataaccess class => performance reasons
-            m_settings.MaxCallLogEntries = Math.Min(maxCallLogEntries, 75);
+            m_settings.MaxCallLogEntries = Math.Min(maxCallLogEntries, Settings.MaxCountAllowedCallLogEntries);
             m_settings.ShowGroupCallsInProtocol = checkBoxShowGroupCalls.Checked;
 
             if(m_settings.SyncInterval == 0 && m_settings.SyncInterval != comboBoxSyncTime.SelectedIndex) {
@@ -334,15 +334,15 @@ namespace Cyteren.OutlookAddIn {
                 m_settings.SyncInterval = 1;
             }
 
-            var oldSearchFields = new List<string>();
+            var chosenSearchFields = new List<string>();
             foreach(string name in listBoxChosenFields.Items) {
                 if(m_localizedSearchFieldNames2FieldNames.TryGetValue(name, out var fieldName)) {
-                    oldSearchFields.Add(fieldName);
+                    chosenSearchFields.Add(fieldName);
                 }
             }
 
-            if(AreListsEqual(m_settings.SearchFields, oldSearchFields) == false) {
-                m_settings.SearchFields = oldSearchFields;
+            if(AreListsEqual(m_settings.SearchFields, chosenSearchFields) == false) {
+                m_settings.SearchFields = chosenSearchFields;
                 mustWipe = true;
             }
 
