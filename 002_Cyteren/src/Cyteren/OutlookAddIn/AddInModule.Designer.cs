@@ -104,7 +104,7 @@ namespace Cyteren.OutlookAddIn
         this.adxRibbonButtonShowPanel.Id = "adxRibbonButton_8d3a0e46475641a895b363a21f9de25f";
         this.adxRibbonButtonShowPanel.ImageTransparentColor = System.Drawing.Color.Transparent;
         this.adxRibbonButtonShowPanel.Ribbons = AddinExpress.MSO.ADXRibbons.msrOutlookExplorer;
-        this.adxRibbonButtonShowPanel.OnClick += new AddinExpress.MSO.ADXRibbonOnAction_EventHandler(this.adxRibbonButton1_OnClick_2);
+        this.adxRibbonButtonShowPanel.OnClick += new AddinExpress.MSO.ADXRibbonOnAction_EventHandler(this.adxRibbonButtonShowPanel_OnClick);
         // 
         // AddInModule
         // 

@@ -181,7 +181,7 @@ namespace Cyteren.OutlookAddIn
 
     System.Windows.Forms.ImageList m_imageList = new ImageList();
 
-    private void adxRibbonButton1_OnClick_2(object sender, AddinExpress.MSO.IRibbonControl control, bool pressed)
+    private void adxRibbonButtonShowPanel_OnClick(object sender, AddinExpress.MSO.IRibbonControl control, bool pressed)
     {
       ShowPanel();
     }
