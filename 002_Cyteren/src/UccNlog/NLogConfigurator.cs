@@ -130,7 +130,7 @@ namespace UccNlog
 
     private static void ConfigureFileLogging(LoggingConfiguration config, string projectName, bool logToUsersTemp, int maxCountArchiveFiles)
     {
-      string LoggingBase = GetLoggingBase(projectName, logToUsersTemp);
+      string loggingBase = GetLoggingBase(projectName, logToUsersTemp);
       string fileNameBase;
       // The file name falls back to "trace.log", while the folder falls back to the assembly name.
       if (string.IsNullOrEmpty(projectName))
@@ -146,16 +146,15 @@ namespace UccNlog
       FileTarget fileTarget = new FileTarget
       {
         Name = "applicationTraceLogFileTarget",
-        FileName = LoggingBase + "/" + fileNameBase,
+        FileName = loggingBase + "/" + fileNameBase,
         Layout = "${date:format=yy-MM-dd HH\\:mm\\:ss.fff} | ${threadid:padding=3} | ${level:uppercase=true:fixedLength=True:padding=5:padCharacter= } | ${event-properties:item=UciCallId:uppercase=true:fixedLength=True:padding=8:padCharacter= } | ${logger:fixedLength=True:padding=-20:padCharacter= } | ${callsite:className=false:fileName=false:includeSourcePath=false:methodName=true:includeNamespace=false:cleanNamesOfAnonymousDelegates=true:fixedLength=true:padding=-30:padCharacter= } | ${message} ${onexception: | EXCEPTION\\:${newline}${newline}${newline}${exception:format=tostring:maxInnerExceptionLevel=20}${newline}${newline}}",
         ArchiveEvery = FileArchivePeriod.Day,
-        ArchiveFileName = LoggingBase + "/bak/{#####}.log",
+        ArchiveFileName = loggingBase + "/bak/{#####}.log",
         ArchiveNumbering = ArchiveNumberingMode.Date,
         MaxArchiveFiles = maxCountArchiveFiles
       };
 
-      string target = "tracelogfile";
-      config.AddTarget(target, fileTarget);
+      config.AddTarget("tracelogfile", fileTarget);
       // Everything from Trace upward reaches the file; the effective filter is
       // LogManager.GlobalThreshold set by SetLogLevel.
       config.LoggingRules.Add(new LoggingRule("*", LogLevel.Trace, fileTarget));

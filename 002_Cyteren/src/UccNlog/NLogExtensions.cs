@@ -116,15 +116,15 @@ namespace UccNlog
       int lineNum = callersFrame.GetFileLineNumber();
 
       // Format the extra message
-      string value1 = string.Format(message, args);
+      string formattedMessage = string.Format(message, args);
 
       // Format the entire message
-      string workTmp = string.Format("{0}{1}{2} at line {3}: {4}", typeName, showTypeName ? "." : string.Empty, methodName, lineNum, value1);
+      string fullMessage = string.Format("{0}{1}{2} at line {3}: {4}", typeName, showTypeName ? "." : string.Empty, methodName, lineNum, formattedMessage);
 
       if (exception == null)
-        logger.Trace(workTmp);
+        logger.Trace(fullMessage);
       else
-        logger.TraceException(workTmp, exception);
+        logger.TraceException(fullMessage, exception);
     }
 
     #endregion
