@@ -131,13 +131,13 @@ namespace Cyteren.OutlookAddIn
       /// Case-sensitive substring test against lower-case copies, so callers must pass a lower-case
       /// search string; a null search string throws.
       /// </summary>
-      public bool MatchesSearchString(string searchSstring)
+      public bool MatchesSearchString(string searchString)
       {
-         if (m_fullNameLowerCase.Contains(searchSstring))
+         if (m_fullNameLowerCase.Contains(searchString))
          {
             return true;
          }
-         if (m_companyNameLowerCase.Contains(searchSstring))
+         if (m_companyNameLowerCase.Contains(searchString))
          {
             return true;
          }
@@ -167,7 +167,7 @@ namespace Cyteren.OutlookAddIn
          int leftBracket = -1;
          int rightBracket = -1;
 
-         bool mailAdressOnly = atIndex != -1;
+         bool mailAddressOnly = atIndex != -1;
          leftBracket = m_fullName.IndexOf('(');
          rightBracket = m_fullName.IndexOf(')');
          // The '@' must lie between the brackets, so a name like "Lee (Sales)" with no address
@@ -193,7 +193,7 @@ namespace Cyteren.OutlookAddIn
             string emailPart = m_fullName.Substring(leftBracket, rightBracket - leftBracket + 1);
             m_fullName = m_fullName.Replace(emailPart, "").Trim();
          }
-         else if (mailAdressOnly)
+         else if (mailAddressOnly)
          {
             m_fullName = UccUtils.MakeDisplayName(m_firstName, m_lastName, m_fullName, m_companyName);
          }

@@ -61,20 +61,20 @@ namespace Cyteren.OutlookAddIn
          }
 
          // Each field name is looked up as an item property; an unknown name fails here.
-         foreach (string s in searchFieldNames)
+         foreach (string fieldName in searchFieldNames)
          {
-            if (!includeFax && (s == "BusinessFaxNumber" || s == "HomeFaxNumber" || s == "OtherFaxNumber"))
+            if (!includeFax && (fieldName == "BusinessFaxNumber" || fieldName == "HomeFaxNumber" || fieldName == "OtherFaxNumber"))
             {
                continue;
             }
-            var pItem = item.ItemProperties[s];
-            string numberString = pItem.Value.ToString();
+            var property = item.ItemProperties[fieldName];
+            string numberString = property.Value.ToString();
             if (string.IsNullOrEmpty(numberString) || string.IsNullOrEmpty(numberString.Trim()))
             {
                continue;
             }
 
-            contact.Numbers.Add(new ContactPhoneNumber(s, pItem.Value.ToString()));
+            contact.Numbers.Add(new ContactPhoneNumber(fieldName, property.Value.ToString()));
             // Re-sorting after every add keeps Numbers ordered at each step; once after the loop
             // would give the same result.
             contact.SortNumbers();
