@@ -15,13 +15,12 @@ namespace Cyteren.OutlookAddIn
 
       public List<string> GetPhoneNumbersFromBody()
       {
-         int adjustment = 0;
+         int foundCount = 0;
          var foundNumbers = new HashSet<string>();
          var numbers = new List<string>();
 
-         // The 10 and the fresh set and adjustment are passed straight to the parser; the set
-         // de-duplicates numbers found in subject and body.
-         EmailParser.GetPhoneNumbers(this.Subject, this.Body, 10, ref adjustment, foundNumbers, numbers);
+         // At most 10 numbers; the set de-duplicates numbers found in subject and body.
+         EmailParser.GetPhoneNumbers(this.Subject, this.Body, 10, ref foundCount, foundNumbers, numbers);
 
          return numbers;
       }
@@ -36,7 +35,7 @@ namespace Cyteren.OutlookAddIn
          {
             Body = item.Body,
             Subject = item.Subject,
-            IsIncoming = !StringExtensions.IsNullOrEmpty(item.ReceivedByName)
+            IsIncoming = !item.ReceivedByName.IsNullOrEmpty()
          };
       }
    }

@@ -19,7 +19,7 @@ namespace Cyteren.OutlookAddIn
 
         private static readonly Regex m_localGermanNumber = new Regex(@"(((\()?0(\s?\d){2,}(\))?)|(\(0\)))\s*[\d\p{Pd}‧\/\s]{5,}($|\d(?=[^\w]))");
 
-        private static readonly Regex m_start = new Regex(@"([\s\(:\.])$");
+        private static readonly Regex m_endsWithSeparator = new Regex(@"([\s\(:\.])$");
 
         private static readonly Regex[] m_phoneNumberRegexes = new[]
         {
@@ -63,7 +63,7 @@ namespace Cyteren.OutlookAddIn
                     break;
                 }
                 var match = m_phoneNumberRegexes.Select(regex => regex.Match(line)).Where(m => m.Success).
-                        Where(m => Lookahead(line.Substring(0, m.Index))).OrderBy(m => m.Index).FirstOrDefault();
+                        Where(m => IsPrecededBySeparator(line.Substring(0, m.Index))).OrderBy(m => m.Index).FirstOrDefault();
                 if (match == null)
                 {
                     break;
@@ -84,13 +84,13 @@ namespace Cyteren.OutlookAddIn
             }
         }
 
-        private static bool Lookahead(string text)
+        private static bool IsPrecededBySeparator(string textBeforeMatch)
         {
-            if (text.IsNullOrEmpty())
+            if (textBeforeMatch.IsNullOrEmpty())
             {
                 return true;
             }
-            return m_start.IsMatch(text);
+            return m_endsWithSeparator.IsMatch(textBeforeMatch);
         }
     }
 }
