@@ -95,7 +95,7 @@ namespace Cyteren.OutlookAddIn
         /// <returns>Rekursive Hierarchie-Struktur von OutlookFolder-Instanzen</returns>
         private List<OutlookFolder> GetPrivateContactsFoldersRecursively(Folders foldersToSearchIn)
         {
-            string publicEntryStoreId = GetPublicFolderStoreId();
+            string publicFolderStoreId = GetPublicFolderStoreId();
 
             List<OutlookFolder> resultFolders = new List<OutlookFolder>();
 
@@ -105,10 +105,10 @@ namespace Cyteren.OutlookAddIn
                 // ansonsten wird auch (ungefragt) der öffentliche Kontaktordner eingelesen
                 try
                 {
-                    if (folder.StoreID == publicEntryStoreId || folder.IsSharePointFolder)
+                    if (folder.StoreID == publicFolderStoreId || folder.IsSharePointFolder)
                         continue;
 
-                    OutlookFolder rootFolder = MAPIFolderExtensions.ToPrivateFolder(folder);
+                    OutlookFolder rootFolder = folder.ToPrivateFolder();
 
                     // Ist der  aktuelle Folder ein Kontaktordner?
                     if (rootFolder.IsContactFolder)
