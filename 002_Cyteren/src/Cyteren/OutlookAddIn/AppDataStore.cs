@@ -72,15 +72,15 @@ namespace Cyteren.OutlookAddIn
             try
             {
                 logger.Info("Create XmlSerializer for type: {0}", typeof(T).ToString());
-                XmlSerializer xml = XmlSerializer.FromTypes(new[] { typeof(T) })[0];
+                XmlSerializer serializer = XmlSerializer.FromTypes(new[] { typeof(T) })[0];
                 using (StreamReader reader = new StreamReader(file))
                 {
-                    return (T)xml.Deserialize(reader);
+                    return (T)serializer.Deserialize(reader);
                 }
             }
-            catch (Exception x)
+            catch (Exception ex)
             {
-                logger.FatalException("Could not deserialize " + file, x);
+                logger.FatalException("Could not deserialize " + file, ex);
             }
 
             return new T();
@@ -92,10 +92,10 @@ namespace Cyteren.OutlookAddIn
             logger.Info("Store {0} to {1}", typeof(T).ToString(), FilePath);
             EnsureAppDataDirectoryExists();
             logger.Info("Create XmlSerializer for type: {0}", typeof(T).ToString());
-            var xml = XmlSerializer.FromTypes(new[] { typeof(T) })[0];
+            var serializer = XmlSerializer.FromTypes(new[] { typeof(T) })[0];
             using (StreamWriter writer = new StreamWriter(FilePath))
             {
-                xml.Serialize(writer, data);
+                serializer.Serialize(writer, data);
             }
         }
     }
