@@ -53,9 +53,9 @@ namespace Cyteren.OutlookAddIn
         {
             get
             {
-                var tmNumberName =
+                var translatedNumberName =
                     !string.IsNullOrEmpty(NumberName) ? ContactController.TranslatePhoneNumberField(NumberName) : string.Empty;
-                return string.IsNullOrEmpty(tmNumberName) ? _number : _number + " (" + tmNumberName + ")";
+                return string.IsNullOrEmpty(translatedNumberName) ? _number : _number + " (" + translatedNumberName + ")";
             }
         }
 
@@ -73,8 +73,8 @@ namespace Cyteren.OutlookAddIn
 
         public override string ToString()
         {
-            var tmNumberName = !string.IsNullOrEmpty(NumberName) ? ContactController.TranslatePhoneNumberField(NumberName) : string.Empty;
-            return $"{FullName ?? "null"} ({Number ?? "null"}, {tmNumberName ?? "null"})";
+            var translatedNumberName = !string.IsNullOrEmpty(NumberName) ? ContactController.TranslatePhoneNumberField(NumberName) : string.Empty;
+            return $"{FullName ?? "null"} ({Number ?? "null"}, {translatedNumberName ?? "null"})";
         }
 
         protected bool Equals(AutoCompleteContactItemViewModel other) => string.Equals(_fullName, other._fullName) && string.Equals(_number, other._number);

@@ -39,16 +39,16 @@ namespace Cyteren.OutlookAddIn
             IsVisible = true;
         }
 
-        public CallViewModel(UccCall args, ViewModels.MainControlViewModel mainViewModel)
+        public CallViewModel(UccCall call, ViewModels.MainControlViewModel mainViewModel)
         {
             TriedResolve = false;
             MainControlViewModel = mainViewModel;
-            CallId = args.UciCallId;
-            State = args.CallState;
-            IsIncoming = !args.IsCaller;
-            IsInternal = args.IsInternalCall;
-            Number = args.PeerNumberOutlook.Trim();
-            FullName = args.PeerName;
+            CallId = call.UciCallId;
+            State = call.CallState;
+            IsIncoming = !call.IsCaller;
+            IsInternal = call.IsInternalCall;
+            Number = call.PeerNumberOutlook.Trim();
+            FullName = call.PeerName;
             IsVisible = true;
             _timer.Elapsed += _timer_Elapsed;
         }

@@ -109,11 +109,9 @@ namespace Cyteren.OutlookAddIn
                     return OutlookAddInStrings.CallListMoreItemsTooltip;
                 }
 
-                var strZTimestamp = Timestamp.ToString("g");
-                var strZDuration = Duration.ToString("g");
-                var strText = string.Format("{0} ({1}) {2}", strZTimestamp, strZDuration, GroupName);
-
-                return strText;
+                var timestamp = Timestamp.ToString("g");
+                var duration = Duration.ToString("g");
+                return string.Format("{0} ({1}) {2}", timestamp, duration, GroupName);
             }
         }
 

@@ -25,16 +25,14 @@ namespace Cyteren.OutlookAddIn
                     return;
                 }
 
-                var lambda = property as LambdaExpression;
-                if (lambda!.Body is not MemberExpression memberExpression)
+                if (property.Body is not MemberExpression memberExpression)
                 {
                     return;
                 }
 
-                var propertyInfo = memberExpression.Member;
-                PropertyChanged(this, new PropertyChangedEventArgs(propertyInfo.Name));
+                PropertyChanged(this, new PropertyChangedEventArgs(memberExpression.Member.Name));
             }
-            catch (Exception e)
+            catch (Exception)
             {
             }
         }
