@@ -74,7 +74,7 @@ namespace Cyteren.OutlookAddIn
                continue;
             }
 
-            contact.Numbers.Add(new ContactPhoneNumber(fieldName, property.Value.ToString()));
+            contact.Numbers.Add(new ContactPhoneNumber(fieldName, numberString));
             // Re-sorting after every add keeps Numbers ordered at each step; once after the loop
             // would give the same result.
             contact.SortNumbers();
